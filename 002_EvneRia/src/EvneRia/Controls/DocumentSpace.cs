@@ -59,6 +59,13 @@ namespace EvneRia.Controls
         public DocumentSpace()
         {
             InitializeComponent();
+            // Mono lays a strip out horizontally when its Dock is set after it joined a side
+            // panel, as InitializeComponent does; the side strips stand upright as on .NET.
+            tTools.LayoutStyle = ToolStripLayoutStyle.VerticalStackWithOverflow;
+            tsAlignment.LayoutStyle = ToolStripLayoutStyle.VerticalStackWithOverflow;
+            // Mono sizes the top panel to one row; it gets room for the menu and the tool bar.
+            toolStripContainer1.TopToolStripPanel.AutoSize = false;
+            toolStripContainer1.TopToolStripPanel.Height = mainMenu.Height + toolStrip1.Height;
             printEngine = new DocumentPrintEngine();
             RegisterCommands();
             //update currentDocument in helper
@@ -311,6 +318,7 @@ namespace EvneRia.Controls
             toolStripContainer1.ContentPanel.Controls.Remove(editor);
             editor = null;
             documentFileName = null;
+            currentDocument = null;
 
             this.Parent.Text = "Code Quarofen Label Designer";
             tTools.Enabled = false;
