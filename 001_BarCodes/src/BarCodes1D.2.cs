@@ -1448,19 +1448,19 @@ namespace BarCodes
 
 				if ((!string.IsNullOrEmpty(startCharacter) && mShowStartStop))
 				{
-					SizeF startCharSize = graphics.MeasureString(startCharacter, bcFont, 100, stringFormat);
+					SizeF startCharSize = measureString(graphics, startCharacter, bcFont, 100, stringFormat);
 					startCharWidth = startCharSize.Width;
-					SizeF stopCharSize = graphics.MeasureString(stopCharacter, bcFont, 100, stringFormat);
+					SizeF stopCharSize = measureString(graphics, stopCharacter, bcFont, 100, stringFormat);
 					stopCharWidth = stopCharSize.Width;
 				}
 
 				if (mShowCheckDigit)
 				{
-					SizeF checkDigitSize = graphics.MeasureString(checkDigitText, bcFont, 100, stringFormat);
+					SizeF checkDigitSize = measureString(graphics, checkDigitText, bcFont, 100, stringFormat);
 					checkWidth = checkDigitSize.Width;
 				}
 
-				airSize = graphics.MeasureString(barcodeText, bcFont, 1000, stringFormat);
+				airSize = measureString(graphics, barcodeText, bcFont, 1000, stringFormat);
 
 				dataWidth = airSize.Width;
 
@@ -1494,7 +1494,7 @@ namespace BarCodes
 			{
 				bcFont = new Font(this.Font.FontFamily, bcFontSize, this.Font.Style);
 
-				sizeF = graphics.MeasureString(leftText, bcFont);
+				sizeF = measureString(graphics, leftText, bcFont, 0, null);
 				bcFontSize -= 0.1f;
 			} while (sizeF.Width >= sizeThreshold);
 
