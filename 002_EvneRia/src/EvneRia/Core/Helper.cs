@@ -23,7 +23,7 @@ namespace EvneRia.Core
             string resourcename = "{0}.dll";
             resourcename = string.Format(resourcename, file.Split(',')[0]);
             Assembly assembly = Assembly.GetExecutingAssembly();
-            using (Stream stream = assembly.GetManifestResourceStream(file))
+            using (Stream stream = assembly.GetManifestResourceStream(resourcename))
             {
                 // Returns null when no embedded resource has that name, so resolution falls
                 // through.
