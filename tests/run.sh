@@ -4,6 +4,8 @@ cd "$(dirname "$0")/.." || exit 2
 dotnet build Labels.sln -nologo -v q -clp:ErrorsOnly || exit 1
 bash stubs/printer.sh || exit 1
 export MONO_IOMAP=all
+# The tests register and remove registry keys: they go to a registry of their own.
+export MONO_REGISTRY_PATH=$(mktemp -d)
 runner=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe
 x=(); [ -n "${DISPLAY:-}" ] || x=(xvfb-run -a)
 out=$(mktemp)
