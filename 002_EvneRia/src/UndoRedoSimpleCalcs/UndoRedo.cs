@@ -215,11 +215,13 @@ namespace UndoRedoSimpleCalcs
 			}
 		}
 		/// <summary>
-		/// New commands are always appended; commands past the current position are not removed, so
-		/// levels keep growing after an undo.
+		/// New commands are appended after the current position; the undone commands past it are
+		/// dropped first, so the levels go on from the current one after an undo.
 		/// </summary>
 		public void AddCommandToUndoRedoStack(Command command)
 		{
+			commands.RemoveRange(m_nCurrent, commands.Count - m_nCurrent);
+			m_nCurrentLevelID = m_nCurrent - 1;
 			++m_nCurrentLevelID;
 			
             //Set the current command Level id to latest

@@ -328,6 +328,14 @@ namespace EvneRia.Controls
             Commands["CloseDocument"].Disable();
             Commands["Print"].Disable();
             Commands["Properties"].Disable();
+            Commands["Undo"].Disable();
+            Commands["Redo"].Disable();
+            Commands["Copy"].Disable();
+            Commands["Cut"].Disable();
+            Commands["Paste"].Disable();
+            Commands["Delete"].Disable();
+            Commands["BringToFront"].Disable();
+            Commands["SendToBack"].Disable();
 
             tZoom.Enabled = false;
             tZoomIn.Enabled = false;
@@ -423,6 +431,7 @@ namespace EvneRia.Controls
         void PasteSelection()
         {
             currentDocument.Paste();
+            Helper.mainDrawArea.RecordChange();
             Commands["Paste"].Disable();
             editor.Refresh();
         }
@@ -430,12 +439,14 @@ namespace EvneRia.Controls
         void DeleteSelection()
         {
             currentDocument.DeleteSelection();
+            Helper.mainDrawArea.RecordChange();
             editor.Refresh();
         }
 
         void BringSelectionToFront()
         {
             currentDocument.MoveSelectionToFront();
+            Helper.mainDrawArea.RecordChange();
             // Refreshes the whole control, where other edits refresh only the editor.
             Refresh();
         }
@@ -443,6 +454,7 @@ namespace EvneRia.Controls
         void SendSelectionToBack()
         {
             currentDocument.MoveSelectionToBack();
+            Helper.mainDrawArea.RecordChange();
             Refresh();
         }
         #endregion
@@ -571,24 +583,28 @@ namespace EvneRia.Controls
         private void tsBtnLeft_Click(object sender, EventArgs e)
         {
             currentDocument.AlignSelectionLeft();
+            Helper.mainDrawArea.RecordChange();
             editor.Refresh();
         }
 
         private void tsBtnRight_Click(object sender, EventArgs e)
         {
             currentDocument.AlignSelectionRight();
+            Helper.mainDrawArea.RecordChange();
             editor.Refresh();
         }
 
         private void tsBtnTop_Click(object sender, EventArgs e)
         {
             currentDocument.AlignSelectionTop();
+            Helper.mainDrawArea.RecordChange();
             editor.Refresh();
         }
 
         private void tsBtnBottom_Click(object sender, EventArgs e)
         {
             currentDocument.AlignSelectionBottom();
+            Helper.mainDrawArea.RecordChange();
             editor.Refresh();
         }
 
@@ -599,6 +615,7 @@ namespace EvneRia.Controls
         private void tsBtnCenter_Click(object sender, EventArgs e)
         {
             currentDocument.AlignSelectionVCenter();
+            Helper.mainDrawArea.RecordChange();
             editor.Refresh();
         }
 
@@ -608,6 +625,7 @@ namespace EvneRia.Controls
         private void tsBtnVerticalCenter_Click(object sender, EventArgs e)
         {
             currentDocument.AlignSelectionHCenter();
+            Helper.mainDrawArea.RecordChange();
             editor.Refresh();
         }
 

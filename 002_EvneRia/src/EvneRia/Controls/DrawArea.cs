@@ -4,6 +4,8 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using EvneRia.Core;
+using EvneRia.Objects;
+using UndoRedoSimpleCalcs;
 
 namespace EvneRia.Controls
 {
@@ -20,6 +22,12 @@ namespace EvneRia.Controls
         private float zoom = 1;
         private Rectangle selectionRectangle = Rectangle.Empty;
         private ToolStripMenuItem cmsSmoothRender;
+
+        /// <summary>
+        /// Copies of the shapes as the last recorded change (or undo, or redo) left them: the old
+        /// state of the next change.
+        /// </summary>
+        private ArrayList lastState;
 
         /// <summary>
         /// Shows the document's margins on the label.
@@ -46,13 +54,20 @@ namespace EvneRia.Controls
             ContextMenuStrip.Items.AddRange(new ToolStripItem[] { cmsSmoothRender, cmsShowPageMargin });
 
             Helper.mainDrawArea = this;
+            UserControl form = this;
+            UndoRedoManager.GetInstance().SetForm(ref form);
         }
 
         #region Properties
         public Document Document
         {
             get { return document; }
-            set { document = value; Invalidate(); }
+            set
+            {
+                document = value;
+                lastState = CopyItems(value.Items);
+                Invalidate();
+            }
         }
 
         /// <summary>
@@ -75,24 +90,82 @@ namespace EvneRia.Controls
         #endregion
 
         /// <summary>
-        /// Called after each finished change of the label: marks the document changed.
+        /// Called after each finished change of the label: marks the document changed and puts
+        /// the change, as copies of the shapes before and after it, on the undo stack.
         /// </summary>
         public void RecordChange()
         {
             document.SetDirtyFlag(true);
+            CalculatorCommand command = new CalculatorCommand();
+            command.m_oOldObjectState.operand2 = lastState;
+            lastState = CopyItems(document.Items);
+            command.m_oNewObjectState.operand2 = lastState;
+            UndoRedoManager.GetInstance().AddCommandToUndoRedoStack(command);
+            UpdateUndoRedo();
+            // Mono's Refresh of an ancestor does not repaint this area, so the commands'
+            // Refresh alone would leave the change unseen.
+            Invalidate();
         }
 
         #region Undo / Redo
         public void UndoState()
         {
+            UndoRedoManager.GetInstance().ExecuteUndo();
+            UpdateUndoRedo();
         }
 
         public void RedoState()
         {
+            UndoRedoManager.GetInstance().ExecuteRedo();
+            UpdateUndoRedo();
         }
 
+        /// <summary>
+        /// Puts copies of the recorded shapes on the label, none of them selected.
+        /// </summary>
         internal void SetRedoUndoDocument(ArrayList items)
         {
+            // Unselecting first tells the DocumentSpace that nothing is selected any more.
+            document.Items.UnselectAll();
+            document.Items.Clear();
+            foreach (DrawObject o in CopyItems(items))
+            {
+                o.SetSelectedState(false);
+                document.Items.Insert(document.Items.Count, o);
+            }
+            document.Items.LastSelection = null;
+            lastState = items;
+            document.SetDirtyFlag(true);
+            Invalidate();
+        }
+
+        /// <summary>
+        /// Copies of the shapes, in their order.
+        /// </summary>
+        private static ArrayList CopyItems(IEnumerable items)
+        {
+            ArrayList copy = new ArrayList();
+            foreach (DrawObject o in items)
+                copy.Add(o.Clone());
+            return copy;
+        }
+
+        /// <summary>
+        /// Enables Undo and Redo of the DocumentSpace that holds this area as the undo stack
+        /// allows.
+        /// </summary>
+        private void UpdateUndoRedo()
+        {
+            Control parent = owner;
+            while (parent != null && !(parent is DocumentSpace))
+                parent = parent.Parent;
+            DocumentSpace space = parent as DocumentSpace;
+            if (space == null)
+                return;
+            bool undo = UndoRedoManager.GetInstance().GetStackState(true);
+            bool redo = UndoRedoManager.GetInstance().GetStackState(false);
+            space.mUndo.Enabled = space.tUndo.Enabled = undo;
+            space.mRedo.Enabled = space.tRedo.Enabled = redo;
         }
         #endregion
 

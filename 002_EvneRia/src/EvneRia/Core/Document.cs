@@ -904,6 +904,9 @@ namespace EvneRia.Core
 	                obj.Move(20,20);
 	                Items.Add(obj);
 	            }
+	            // The pasted objects are the selection now, the last one pasted its reference.
+	            _items.LastSelection = clipBoard[clipBoard.Count - 1];
+	            OnSelectedObjectChanged(this, EventArgs.Empty);
 	
 	            // Delete any objects set to being cut
 	            int i;
