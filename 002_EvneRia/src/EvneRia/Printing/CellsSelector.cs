@@ -109,8 +109,8 @@ namespace EvneRia.Printing
         {
             return new Rectangle()
                 {
-                    X = cell.Column * (cellWidth + Convert.ToInt32(colsSep * Core.MeasureUnit.SystemDPI / 25.4)) + Convert.ToInt32(PrintEngine.Format.PrintableArea.X * Core.MeasureUnit.SystemDPI / 25.4 * zoomFactorX),
-                    Y = cell.Row * (cellHeight + Convert.ToInt32(rowsSep * Core.MeasureUnit.SystemDPI / 25.4)) + Convert.ToInt32(PrintEngine.Format.PrintableArea.Y * Core.MeasureUnit.SystemDPI / 25.4 * zoomFactorY),
+                    X = cell.Column * (cellWidth + colsSep) + Convert.ToInt32(PrintEngine.Format.PrintableArea.X * Core.MeasureUnit.SystemDPI / 25.4 * zoomFactorX),
+                    Y = cell.Row * (cellHeight + rowsSep) + Convert.ToInt32(PrintEngine.Format.PrintableArea.Y * Core.MeasureUnit.SystemDPI / 25.4 * zoomFactorY),
                     Width = cellWidth, 
                     Height = cellHeight
                 };
