@@ -4,6 +4,9 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using EvneRia.Core;
+using EvneRia.Objects;
+using EvneRia.Objects.Editors;
+using EvneRia.Tools;
 
 namespace EvneRia.Controls
 {
@@ -175,6 +178,36 @@ namespace EvneRia.Controls
             base.OnMouseUp(e);
             if (owner.ActiveTool != null)
                 owner.ActiveTool.OnMouseUp(this, e);
+        }
+
+        /// <summary>
+        /// With the Pointer, a double-click on a shape opens the shape's editor; after OK the
+        /// change is recorded and the label redrawn.
+        /// </summary>
+        protected override void OnMouseDoubleClick(MouseEventArgs e)
+        {
+            base.OnMouseDoubleClick(e);
+            if (document == null || !(owner.ActiveTool is ToolPointer))
+                return;
+            Point point = new Point((int)(e.X / zoom), (int)(e.Y / zoom));
+            foreach (DrawObject o in document.Items)
+            {
+                if (o.HitTest(point) < 0)
+                    continue;
+                IDrawObjectEditor editor = o.GetEditor();
+                if (editor == null)
+                    return;
+                using (editor as IDisposable)
+                {
+                    editor.SetObject(o);
+                    if (editor.ShowDialog() == DialogResult.OK)
+                    {
+                        RecordChange();
+                        Invalidate();
+                    }
+                }
+                return;
+            }
         }
 
         /// <summary>

@@ -4,6 +4,7 @@ using System.Drawing.Drawing2D;
 using System.Runtime.InteropServices;
 using BarCodes;
 using EvneRia.Core;
+using EvneRia.Objects.Editors;
 
 namespace EvneRia.Objects
 {
@@ -98,6 +99,11 @@ namespace EvneRia.Objects
         {
             barcode = null;
             rectangle.Size = GetBarCode().Size;
+        }
+
+        public override IDrawObjectEditor GetEditor()
+        {
+            return new FrmBarCodeEditor();
         }
 
         public override Rectangle GetBounds()

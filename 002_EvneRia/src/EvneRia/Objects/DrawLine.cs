@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
+using EvneRia.Objects.Editors;
 
 namespace EvneRia.Objects
 {
@@ -47,6 +48,11 @@ namespace EvneRia.Objects
         public override int HandleCount
         {
             get { return 3; }
+        }
+
+        public override IDrawObjectEditor GetEditor()
+        {
+            return new FrmLineEditor();
         }
 
         public override Rectangle GetBounds()

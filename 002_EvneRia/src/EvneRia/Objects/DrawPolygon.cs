@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Runtime.InteropServices;
+using EvneRia.Objects.Editors;
 
 namespace EvneRia.Objects
 {
@@ -35,6 +36,17 @@ namespace EvneRia.Objects
         public void AddPoint(Point point)
         {
             points.Add(point);
+        }
+
+        /// <summary>
+        /// The line editor, with the end points turned off: a free drawing has many points.
+        /// </summary>
+        public override IDrawObjectEditor GetEditor()
+        {
+            FrmLineEditor editor = new FrmLineEditor();
+            editor.grpPoints.Enabled = false;
+            editor.Text = "Free drawing";
+            return editor;
         }
 
         public override Rectangle GetBounds()

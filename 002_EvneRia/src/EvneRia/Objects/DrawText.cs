@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Runtime.InteropServices;
+using EvneRia.Objects.Editors;
 
 namespace EvneRia.Objects
 {
@@ -61,6 +62,11 @@ namespace EvneRia.Objects
                     return new Rectangle(Point.Truncate(location), size);
                 }
             }
+        }
+
+        public override IDrawObjectEditor GetEditor()
+        {
+            return new FrmTextEditor();
         }
 
         public override Rectangle GetBounds()
