@@ -5,6 +5,8 @@ using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using EvneRia.Core;
 using EvneRia.Objects;
+using EvneRia.Objects.Editors;
+using EvneRia.Tools;
 using UndoRedoSimpleCalcs;
 
 namespace EvneRia.Controls
@@ -248,6 +250,36 @@ namespace EvneRia.Controls
             base.OnMouseUp(e);
             if (owner.ActiveTool != null)
                 owner.ActiveTool.OnMouseUp(this, e);
+        }
+
+        /// <summary>
+        /// With the Pointer, a double-click on a shape opens the shape's editor; after OK the
+        /// change is recorded and the label redrawn.
+        /// </summary>
+        protected override void OnMouseDoubleClick(MouseEventArgs e)
+        {
+            base.OnMouseDoubleClick(e);
+            if (document == null || !(owner.ActiveTool is ToolPointer))
+                return;
+            Point point = new Point((int)(e.X / zoom), (int)(e.Y / zoom));
+            foreach (DrawObject o in document.Items)
+            {
+                if (o.HitTest(point) < 0)
+                    continue;
+                IDrawObjectEditor editor = o.GetEditor();
+                if (editor == null)
+                    return;
+                using (editor as IDisposable)
+                {
+                    editor.SetObject(o);
+                    if (editor.ShowDialog() == DialogResult.OK)
+                    {
+                        RecordChange();
+                        Invalidate();
+                    }
+                }
+                return;
+            }
         }
 
         /// <summary>
