@@ -31,7 +31,7 @@ namespace Tests
         /// <summary>
         /// Reads the bar codes in an image with zbarimg, sorted, as "TYPE:data".
         /// </summary>
-        private static string[] Decode(string file)
+        internal static string[] Decode(string file)
         {
             ProcessStartInfo start = new ProcessStartInfo("zbarimg", "-q --set ean2.enable=1 --set ean5.enable=1 " + file)
             {

@@ -102,7 +102,7 @@ namespace Tests
             }
         }
 
-        private static string WaitForNewFile(string folder, string[] before)
+        internal static string WaitForNewFile(string folder, string[] before)
         {
             for (int i = 0; i < 300; i++)
             {

@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using EvneRia.Core;
+using EvneRia.Data;
 using EvneRia.Objects;
 using EvneRia.Objects.Editors;
 using EvneRia.Tools;
@@ -67,6 +68,7 @@ namespace EvneRia.Controls
             set
             {
                 document = value;
+                DataBaseHelper.Document = value;
                 lastState = CopyItems(value.Items);
                 Invalidate();
             }

@@ -31,6 +31,7 @@ namespace EvneRia.Controls
             this.grpLabel = new System.Windows.Forms.GroupBox();
             this.grpSheet = new System.Windows.Forms.GroupBox();
             this.grpPrint = new System.Windows.Forms.GroupBox();
+            this.grpData = new System.Windows.Forms.GroupBox();
             this.txtName = new System.Windows.Forms.TextBox();
             this.lblName = new System.Windows.Forms.Label();
             this.lblWidth = new System.Windows.Forms.Label();
@@ -53,11 +54,17 @@ namespace EvneRia.Controls
             this.chkMultipage = new System.Windows.Forms.CheckBox();
             this.chkCutOff = new System.Windows.Forms.CheckBox();
             this.cmbDuplex = new System.Windows.Forms.ComboBox();
+            this.lblConnectionString = new System.Windows.Forms.Label();
+            this.lblQuery = new System.Windows.Forms.Label();
+            this.txtConnectionString = new System.Windows.Forms.TextBox();
+            this.txtQuery = new System.Windows.Forms.TextBox();
+            this.btnTest = new System.Windows.Forms.Button();
             this.btnOK = new System.Windows.Forms.Button();
             this.btnCancel = new System.Windows.Forms.Button();
             this.grpLabel.SuspendLayout();
             this.grpSheet.SuspendLayout();
             this.grpPrint.SuspendLayout();
+            this.grpData.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.nudWidth)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.nudHeight)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.nudMarginTop)).BeginInit();
@@ -116,6 +123,60 @@ namespace EvneRia.Controls
             this.grpPrint.TabIndex = 2;
             this.grpPrint.TabStop = false;
             this.grpPrint.Text = "Print";
+            // 
+            // grpData
+            // 
+            this.grpData.Controls.Add(this.lblConnectionString);
+            this.grpData.Controls.Add(this.lblQuery);
+            this.grpData.Controls.Add(this.txtConnectionString);
+            this.grpData.Controls.Add(this.txtQuery);
+            this.grpData.Controls.Add(this.btnTest);
+            this.grpData.Location = new System.Drawing.Point(12, 316);
+            this.grpData.Name = "grpData";
+            this.grpData.Size = new System.Drawing.Size(376, 100);
+            this.grpData.TabIndex = 3;
+            this.grpData.TabStop = false;
+            this.grpData.Text = "Data source (ODBC)";
+            // 
+            // lblConnectionString
+            // 
+            this.lblConnectionString.AutoSize = true;
+            this.lblConnectionString.Location = new System.Drawing.Point(6, 22);
+            this.lblConnectionString.Name = "lblConnectionString";
+            this.lblConnectionString.Text = "Connection string";
+            // 
+            // lblQuery
+            // 
+            this.lblQuery.AutoSize = true;
+            this.lblQuery.Location = new System.Drawing.Point(6, 48);
+            this.lblQuery.Name = "lblQuery";
+            this.lblQuery.Text = "Query";
+            // 
+            // txtConnectionString
+            // 
+            this.txtConnectionString.Location = new System.Drawing.Point(110, 19);
+            this.txtConnectionString.Name = "txtConnectionString";
+            this.txtConnectionString.Size = new System.Drawing.Size(256, 20);
+            this.txtConnectionString.TabIndex = 0;
+            // 
+            // txtQuery
+            // 
+            this.txtQuery.Location = new System.Drawing.Point(110, 45);
+            this.txtQuery.Multiline = true;
+            this.txtQuery.Name = "txtQuery";
+            this.txtQuery.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
+            this.txtQuery.Size = new System.Drawing.Size(256, 46);
+            this.txtQuery.TabIndex = 1;
+            // 
+            // btnTest
+            // 
+            this.btnTest.Location = new System.Drawing.Point(9, 68);
+            this.btnTest.Name = "btnTest";
+            this.btnTest.Size = new System.Drawing.Size(75, 23);
+            this.btnTest.TabIndex = 2;
+            this.btnTest.Text = "Test";
+            this.btnTest.UseVisualStyleBackColor = true;
+            this.btnTest.Click += new System.EventHandler(this.btnTest_Click);
             // 
             // lblName
             // 
@@ -308,10 +369,10 @@ namespace EvneRia.Controls
             // 
             // btnOK
             // 
-            this.btnOK.Location = new System.Drawing.Point(232, 320);
+            this.btnOK.Location = new System.Drawing.Point(232, 426);
             this.btnOK.Name = "btnOK";
             this.btnOK.Size = new System.Drawing.Size(75, 23);
-            this.btnOK.TabIndex = 3;
+            this.btnOK.TabIndex = 4;
             this.btnOK.Text = "OK";
             this.btnOK.UseVisualStyleBackColor = true;
             this.btnOK.Click += new System.EventHandler(this.btnOK_Click);
@@ -319,10 +380,10 @@ namespace EvneRia.Controls
             // btnCancel
             // 
             this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            this.btnCancel.Location = new System.Drawing.Point(313, 320);
+            this.btnCancel.Location = new System.Drawing.Point(313, 426);
             this.btnCancel.Name = "btnCancel";
             this.btnCancel.Size = new System.Drawing.Size(75, 23);
-            this.btnCancel.TabIndex = 4;
+            this.btnCancel.TabIndex = 5;
             this.btnCancel.Text = "Cancel";
             this.btnCancel.UseVisualStyleBackColor = true;
             // 
@@ -332,9 +393,10 @@ namespace EvneRia.Controls
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.CancelButton = this.btnCancel;
-            this.ClientSize = new System.Drawing.Size(400, 355);
+            this.ClientSize = new System.Drawing.Size(400, 461);
             this.Controls.Add(this.btnCancel);
             this.Controls.Add(this.btnOK);
+            this.Controls.Add(this.grpData);
             this.Controls.Add(this.grpPrint);
             this.Controls.Add(this.grpSheet);
             this.Controls.Add(this.grpLabel);
@@ -350,6 +412,8 @@ namespace EvneRia.Controls
             this.grpSheet.PerformLayout();
             this.grpPrint.ResumeLayout(false);
             this.grpPrint.PerformLayout();
+            this.grpData.ResumeLayout(false);
+            this.grpData.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.nudWidth)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.nudHeight)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.nudMarginTop)).EndInit();
@@ -366,6 +430,7 @@ namespace EvneRia.Controls
         private System.Windows.Forms.GroupBox grpLabel;
         private System.Windows.Forms.GroupBox grpSheet;
         private System.Windows.Forms.GroupBox grpPrint;
+        private System.Windows.Forms.GroupBox grpData;
         private System.Windows.Forms.TextBox txtName;
         private System.Windows.Forms.Label lblName;
         private System.Windows.Forms.Label lblWidth;
@@ -388,6 +453,11 @@ namespace EvneRia.Controls
         private System.Windows.Forms.CheckBox chkMultipage;
         private System.Windows.Forms.CheckBox chkCutOff;
         private System.Windows.Forms.ComboBox cmbDuplex;
+        private System.Windows.Forms.Label lblConnectionString;
+        private System.Windows.Forms.Label lblQuery;
+        private System.Windows.Forms.TextBox txtConnectionString;
+        private System.Windows.Forms.TextBox txtQuery;
+        private System.Windows.Forms.Button btnTest;
         private System.Windows.Forms.Button btnOK;
         private System.Windows.Forms.Button btnCancel;
     }

@@ -1,12 +1,13 @@
 using System;
 using System.Windows.Forms;
 using EvneRia.Core;
+using EvneRia.Data;
 
 namespace EvneRia.Controls
 {
     /// <summary>
-    /// Edits a document's label size, sheet layout and print options. The values are written into
-    /// the document only when OK is clicked; Cancel leaves it as it was.
+    /// Edits a document's label size, sheet layout, print options and data source. The values are
+    /// written into the document only when OK is clicked; Cancel leaves it as it was.
     /// </summary>
     public partial class FrmDocumentPropertiesEditor : Form
     {
@@ -40,6 +41,8 @@ namespace EvneRia.Controls
                 // A document that never chose a duplex mode shows the printer's default.
                 int duplex = cmbDuplex.FindStringExact(document.Duplex);
                 cmbDuplex.SelectedIndex = duplex < 0 ? 0 : duplex;
+                txtConnectionString.Text = document.DataSource == null ? string.Empty : document.DataSource.ConnectionString;
+                txtQuery.Text = document.DataSource == null ? string.Empty : document.DataSource.Query;
             }
         }
 
@@ -57,7 +60,37 @@ namespace EvneRia.Controls
             document.Multipage = chkMultipage.Checked;
             document.CutOff = chkCutOff.Checked;
             document.Duplex = cmbDuplex.Text;
+            document.DataSource = txtConnectionString.Text.Length == 0 ? null : GetDataSource();
             DialogResult = DialogResult.OK;
+        }
+
+        /// <summary>
+        /// An ODBC data source of the connection string and the query as written.
+        /// </summary>
+        private DataSource GetDataSource()
+        {
+            OdbcDataSource source = new OdbcDataSource();
+            source.ConnectionString = txtConnectionString.Text;
+            source.Query = txtQuery.Text;
+            return source;
+        }
+
+        /// <summary>
+        /// Tries to connect with the connection string and tells whether it worked, or why not.
+        /// </summary>
+        private void btnTest_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                if (GetDataSource().CanConnect())
+                    MessageBox.Show("Connection succeeded.", Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                else
+                    MessageBox.Show("Enter a connection string.", Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
         }
     }
 }

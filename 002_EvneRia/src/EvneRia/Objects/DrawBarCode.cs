@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Runtime.InteropServices;
+using System.Runtime.Serialization;
 using BarCodes;
 using EvneRia.Core;
 using EvneRia.Objects.Editors;
@@ -22,6 +23,8 @@ namespace EvneRia.Objects
         private string data = TestData.GetTestData((int)Symbology.Code39);
         private bool textVisible = true;
         private float barcodeHeight = 20.0f;
+        [OptionalField]
+        private string dataField;
 
         [NonSerialized]
         private BarCodes1D barcode;
@@ -56,6 +59,16 @@ namespace EvneRia.Objects
         {
             get { return data; }
             set { data = value; Reset(); }
+        }
+
+        /// <summary>
+        /// The field of the document's data source whose value is printed instead of Data;
+        /// empty or null when the bar code is not bound. Files saved before it load without it.
+        /// </summary>
+        public string DataField
+        {
+            get { return dataField; }
+            set { dataField = value; }
         }
 
         public bool TextVisible

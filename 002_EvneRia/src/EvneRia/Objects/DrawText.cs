@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Runtime.InteropServices;
+using System.Runtime.Serialization;
 using EvneRia.Objects.Editors;
 
 namespace EvneRia.Objects
@@ -17,6 +18,8 @@ namespace EvneRia.Objects
         private string text;
         private Font font;
         private PointF location;
+        [OptionalField]
+        private string dataField;
 
         public DrawText()
             : this(0, 0, "Text")
@@ -34,6 +37,16 @@ namespace EvneRia.Objects
         {
             get { return text; }
             set { text = value; }
+        }
+
+        /// <summary>
+        /// The field of the document's data source whose value is printed instead of Text;
+        /// empty or null when the text is not bound. Files saved before it load without it.
+        /// </summary>
+        public string DataField
+        {
+            get { return dataField; }
+            set { dataField = value; }
         }
 
         public Font Font

@@ -5,13 +5,15 @@ using System.Drawing.Drawing2D;
 using System.Drawing.Printing;
 using System.Windows.Forms;
 using EvneRia.Core;
+using EvneRia.Data;
+using EvneRia.Objects;
 
 namespace EvneRia.Printing
 {
     /// <summary>
     /// The print dialog of a document: the label cells of a sheet of the chosen printer, shown
     /// page by page in a CellsSelector, where a click leaves a cell empty. Print prints the label
-    /// in every selected cell.
+    /// in every selected cell; a data-bound document's labels take its records in turn.
     /// </summary>
     [System.Runtime.InteropServices.ComVisible(true)]
     public partial class DocumentPrintEngine : Form
@@ -123,7 +125,8 @@ namespace EvneRia.Printing
         /// <summary>
         /// Lays the labels out on the printer page: as many columns (unless PrintColumns is
         /// set) and rows as fit after the left and top margins with the gaps between labels, and
-        /// one selected cell for each of the PrintCopies labels.
+        /// one selected cell for each of the PrintCopies labels, or for a data-bound document for
+        /// each record. Counting the records reads them, for printing, until the dialog closes.
         /// </summary>
         private void CalculateLayout()
         {
@@ -152,7 +155,8 @@ namespace EvneRia.Printing
                 format.PrintableArea = new Rectangle(Convert.ToInt32(document.MarginLeft), Convert.ToInt32(document.MarginTop),
                     Convert.ToInt32(columns * document.Width + (columns - 1) * document.ColSpace), Convert.ToInt32(rows * document.Height + (rows - 1) * document.RowSpace));
 
-                for (int i = 0; i < document.PrintCopies; i++)
+                int labels = document.IsDataBound() ? document.DataSource.RowsCount : document.PrintCopies;
+                for (int i = 0; i < labels; i++)
                     cells.Add(new Cell() { Row = i % DocumentsPerPage / columns, Column = i % columns, Selected = true });
             }
             btnPrint.Enabled = Count > 0;
@@ -228,7 +232,8 @@ namespace EvneRia.Printing
 
         /// <summary>
         /// Draws the document's label in the cell: its shapes, in pixels at SystemDPI, scaled to
-        /// the page's points and moved to the cell, whole labels and gaps past the margins.
+        /// the page's points and moved to the cell, whole labels and gaps past the margins. A
+        /// data-bound label shows the current record, and the next label the next one.
         /// </summary>
         private void PrintLabel(Graphics g, Cell cell)
         {
@@ -238,8 +243,61 @@ namespace EvneRia.Printing
             g.TranslateTransform(x * 72 / 25.4f, y * 72 / 25.4f);
             float scale = (float)(72 / MeasureUnit.SystemDPI);
             g.ScaleTransform(scale, scale);
-            document.Items.Draw(g);
+            if (document.IsDataBound())
+            {
+                DrawRecord(g);
+                document.DataSource.MoveNext();
+            }
+            else
+                document.Items.Draw(g);
             g.Restore(state);
+        }
+
+        /// <summary>
+        /// Draws the shapes, each text and bar code bound to a field showing the current record's
+        /// value, then gives them their own text or data back.
+        /// </summary>
+        private void DrawRecord(Graphics g)
+        {
+            DataSource source = document.DataSource;
+            List<Action> restore = new List<Action>();
+            foreach (DrawObject o in document.Items)
+            {
+                DrawText text = o as DrawText;
+                DrawBarCode barCode = o as DrawBarCode;
+                if (text != null && !string.IsNullOrEmpty(text.DataField))
+                {
+                    string own = text.Text;
+                    text.Text = source.GetValue(text.DataField);
+                    restore.Add(() => text.Text = own);
+                }
+                else if (barCode != null && !string.IsNullOrEmpty(barCode.DataField))
+                {
+                    string own = barCode.Data;
+                    Rectangle rectangle = barCode.Rectangle;
+                    Size size = barCode.GetBarCode().Size;
+                    barCode.Data = source.GetValue(barCode.DataField);
+                    // New data sizes the shape to its symbol; the record's symbol is scaled as
+                    // the shape scales its own.
+                    barCode.Rectangle = new Rectangle(rectangle.Location, new Size(barCode.Rectangle.Width * rectangle.Width / size.Width,
+                        barCode.Rectangle.Height * rectangle.Height / size.Height));
+                    restore.Add(() => { barCode.Data = own; barCode.Rectangle = rectangle; });
+                }
+            }
+            document.Items.Draw(g);
+            foreach (Action action in restore)
+                action();
+        }
+
+        /// <summary>
+        /// Lets go of the records that the layout, when it made the sheet, read for a data-bound
+        /// document.
+        /// </summary>
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            base.OnFormClosed(e);
+            if (format != null && document.IsDataBound())
+                document.DataSource.EndInitialize();
         }
         #endregion
     }

@@ -35,6 +35,8 @@ namespace EvneRia.Objects.Editors
             this.txtData = new System.Windows.Forms.TextBox();
             this.nudBarHeight = new EvneRia.Objects.Editors.MMUpDown();
             this.chkTextVisible = new System.Windows.Forms.CheckBox();
+            this.lblDataField = new System.Windows.Forms.Label();
+            this.cmbDataField = new System.Windows.Forms.ComboBox();
             this.btnOK = new System.Windows.Forms.Button();
             this.btnCancel = new System.Windows.Forms.Button();
             this.SuspendLayout();
@@ -59,6 +61,11 @@ namespace EvneRia.Objects.Editors
             this.chkTextVisible.AutoSize = true;
             this.chkTextVisible.Location = new System.Drawing.Point(110, 90);
             this.chkTextVisible.Text = "Show text";
+            this.lblDataField.AutoSize = true;
+            this.lblDataField.Location = new System.Drawing.Point(12, 118);
+            this.lblDataField.Text = "Data field";
+            this.cmbDataField.Location = new System.Drawing.Point(110, 115);
+            this.cmbDataField.Size = new System.Drawing.Size(156, 21);
             this.btnOK.Location = new System.Drawing.Point(120, 152);
             this.btnOK.Size = new System.Drawing.Size(70, 23);
             this.btnOK.Text = "OK";
@@ -80,6 +87,7 @@ namespace EvneRia.Objects.Editors
             this.lblData, this.txtData,
             this.lblBarHeight, this.nudBarHeight,
             this.chkTextVisible,
+            this.lblDataField, this.cmbDataField,
             this.btnOK, this.btnCancel});
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
@@ -97,6 +105,8 @@ namespace EvneRia.Objects.Editors
         private System.Windows.Forms.Label lblSymbology;
         private System.Windows.Forms.Label lblData;
         private System.Windows.Forms.Label lblBarHeight;
+        private System.Windows.Forms.Label lblDataField;
+        private System.Windows.Forms.ComboBox cmbDataField;
         private System.Windows.Forms.ComboBox cmbSymbology;
         private System.Windows.Forms.TextBox txtData;
         private EvneRia.Objects.Editors.MMUpDown nudBarHeight;

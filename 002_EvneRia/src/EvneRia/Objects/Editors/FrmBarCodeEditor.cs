@@ -1,13 +1,15 @@
 using System;
 using System.Windows.Forms;
 using BarCodes;
+using EvneRia.Data;
 
 namespace EvneRia.Objects.Editors
 {
     /// <summary>
-    /// Edits a bar code: symbology, data, bar height in millimetres and whether the text shows.
-    /// Data the symbology's encoder rejects shows the encoder's error and is not kept. The values
-    /// go into the bar code only when OK is clicked; Cancel leaves it as it was.
+    /// Edits a bar code: symbology, data, bar height in millimetres, whether the text shows and
+    /// the data field it prints. Data the symbology's encoder rejects shows the encoder's error
+    /// and is not kept. The values go into the bar code only when OK is clicked; Cancel leaves
+    /// it as it was.
     /// </summary>
     public partial class FrmBarCodeEditor : Form, IDrawObjectEditor
     {
@@ -30,6 +32,8 @@ namespace EvneRia.Objects.Editors
             txtData.Text = barCode.Data;
             nudBarHeight.Value = (decimal)barCode.BarcodeHeight;
             chkTextVisible.Checked = barCode.TextVisible;
+            DataBaseHelper.FillFields(cmbDataField);
+            cmbDataField.Text = barCode.DataField;
         }
 
         /// <summary>
@@ -60,6 +64,7 @@ namespace EvneRia.Objects.Editors
                 barCode.BarcodeHeight = (float)nudBarHeight.Value;
             if (chkTextVisible.Checked != barCode.TextVisible)
                 barCode.TextVisible = chkTextVisible.Checked;
+            barCode.DataField = cmbDataField.Text;
             DialogResult = DialogResult.OK;
         }
     }

@@ -37,6 +37,8 @@ namespace EvneRia.Objects.Editors
             this.btnColor = new System.Windows.Forms.Button();
             this.nudAngle = new System.Windows.Forms.NumericUpDown();
             this.sizeEditor = new EvneRia.Objects.Editors.SizeEditor();
+            this.lblDataField = new System.Windows.Forms.Label();
+            this.cmbDataField = new System.Windows.Forms.ComboBox();
             this.btnOK = new System.Windows.Forms.Button();
             this.btnCancel = new System.Windows.Forms.Button();
             this.SuspendLayout();
@@ -63,6 +65,11 @@ namespace EvneRia.Objects.Editors
             this.nudAngle.Location = new System.Drawing.Point(80, 92);
             this.nudAngle.Maximum = new decimal(new int[] { 360, 0, 0, 0 });
             this.nudAngle.Size = new System.Drawing.Size(70, 20);
+            this.lblDataField.AutoSize = true;
+            this.lblDataField.Location = new System.Drawing.Point(12, 122);
+            this.lblDataField.Text = "Field";
+            this.cmbDataField.Location = new System.Drawing.Point(80, 119);
+            this.cmbDataField.Size = new System.Drawing.Size(100, 21);
             this.sizeEditor.Location = new System.Drawing.Point(190, 64);
             this.sizeEditor.Size = new System.Drawing.Size(104, 155);
             this.btnOK.Location = new System.Drawing.Point(148, 230);
@@ -86,6 +93,7 @@ namespace EvneRia.Objects.Editors
             this.lblFont, this.cmbFont,
             this.lblColor, this.btnColor,
             this.lblAngle, this.nudAngle,
+            this.lblDataField, this.cmbDataField,
             this.sizeEditor,
             this.btnOK, this.btnCancel});
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
@@ -110,6 +118,8 @@ namespace EvneRia.Objects.Editors
         private System.Windows.Forms.Button btnColor;
         private System.Windows.Forms.NumericUpDown nudAngle;
         private EvneRia.Objects.Editors.SizeEditor sizeEditor;
+        private System.Windows.Forms.Label lblDataField;
+        private System.Windows.Forms.ComboBox cmbDataField;
         private System.Windows.Forms.Button btnOK;
         private System.Windows.Forms.Button btnCancel;
     }

@@ -1,12 +1,14 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+using EvneRia.Data;
 
 namespace EvneRia.Objects.Editors
 {
     /// <summary>
-    /// Edits a text: the text, its font and size, colour and angle. The font keeps its style.
-    /// The values go into the text only when OK is clicked; Cancel leaves it as it was.
+    /// Edits a text: the text, its font and size, colour, angle and the data field it prints.
+    /// The font keeps its style. The values go into the text only when OK is clicked; Cancel
+    /// leaves it as it was.
     /// </summary>
     public partial class FrmTextEditor : Form, IDrawObjectEditor
     {
@@ -30,6 +32,8 @@ namespace EvneRia.Objects.Editors
             sizeEditor.SelectedSize = (int)Math.Round(text.Font.Size);
             btnColor.BackColor = text.Color;
             nudAngle.Value = (decimal)text.Angle;
+            DataBaseHelper.FillFields(cmbDataField);
+            cmbDataField.Text = text.DataField;
         }
 
         private void btnOK_Click(object sender, EventArgs e)
@@ -38,6 +42,7 @@ namespace EvneRia.Objects.Editors
             text.Font = new Font(cmbFont.Text, sizeEditor.SelectedSize, text.Font.Style);
             text.Color = btnColor.BackColor;
             text.Angle = (float)nudAngle.Value;
+            text.DataField = cmbDataField.Text;
             DialogResult = DialogResult.OK;
         }
 
