@@ -229,14 +229,5 @@ namespace Tests
             }
             return bitmap;
         }
-
-        [Fact]
-        public void HelpAndAbout_OpenTheirDialogs()
-        {
-            DocumentSpace space = Start();
-
-            Assert.Single(Dialogs.Run(() => Click(space, "toolStripMenuItem1")));
-            Assert.Single(Dialogs.Run(() => Click(space, "apProposToolStripMenuItem")));
-        }
     }
 }

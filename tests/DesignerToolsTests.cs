@@ -233,24 +233,5 @@ namespace Tests
             text.MoveHandleTo(new Point(text.Rectangle.Right, text.Rectangle.Height * 2), 5);
             Assert.Equal(size * 2, text.Font.Size, 1);
         }
-
-        [Fact]
-        public void CopyPaste_GivesAnIndependentSelectedCopy()
-        {
-            DrawRectangle rectangle = new DrawRectangle(10, 10, 20, 20) { FillColor1 = Color.Green };
-            Items.Add(rectangle);
-            rectangle.SetSelectedState(true);
-
-            drawArea.Document.CopySelection();
-            drawArea.Document.Paste();
-            rectangle.Move(5, 5);
-
-            DrawRectangle copy = (DrawRectangle)Items[0];
-            Assert.NotSame(rectangle, copy);
-            Assert.Equal(new Rectangle(30, 30, 20, 20), copy.Rectangle);
-            Assert.Equal(Color.Green, copy.FillColor1);
-            Assert.True(copy.Selected);
-            Assert.False(rectangle.Selected);
-        }
     }
 }

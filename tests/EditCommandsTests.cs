@@ -127,6 +127,8 @@ namespace Tests
             DesignerTests.Click(space, "tPaste");
 
             Assert.Equal(3, Items.Count);
+            // The copy is a clone: moving the original leaves it where it was pasted.
+            second.Move(5, 5);
             Assert.Equal(new Rectangle(100, 80, 20, 40), Items[0].GetBounds());
             Assert.True(Items[0].Selected && !second.Selected);
             Assert.False(Enabled("mPaste"));
