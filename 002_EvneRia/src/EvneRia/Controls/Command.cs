@@ -10,7 +10,6 @@ namespace EvneRia.Controls
     /// </summary>
     public class Command
     {
-        private string _name;
         private object _target;
         private MethodInfo _method;
         private ToolStripMenuItem _menuItem;
@@ -18,7 +17,6 @@ namespace EvneRia.Controls
 
         public Command(string name, object target, MethodInfo method, bool enabled, ToolStripMenuItem menuItem, ToolStripButton button)
         {
-            _name = name;
             _target = target;
             _method = method;
             _menuItem = menuItem;
@@ -29,11 +27,6 @@ namespace EvneRia.Controls
                 Enable();
             else
                 Disable();
-        }
-
-        public string Name
-        {
-            get { return _name; }
         }
 
         /// <summary>

@@ -277,7 +277,6 @@ namespace EvneRia.Controls
                     if (editor.ShowDialog() == DialogResult.OK)
                     {
                         RecordChange();
-                        Invalidate();
                     }
                 }
                 return;
@@ -326,7 +325,6 @@ namespace EvneRia.Controls
                 default: return;
             }
             RecordChange();
-            Invalidate();
         }
         #endregion
     }

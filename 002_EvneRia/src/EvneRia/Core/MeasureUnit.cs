@@ -29,11 +29,6 @@ namespace EvneRia.Core
             _scale = scale;
         }
 
-        public string Name
-        {
-            get { return _name; }
-        }
-
         /// <summary>
         /// Inches per unit, so pixels = Scale * zoom * DPI.
         /// </summary>
@@ -49,14 +44,6 @@ namespace EvneRia.Core
         public static int MillimetersToPixels(double millimeters)
         {
             return Convert.ToInt32(millimeters * SystemDPI / 25.4);
-        }
-
-        /// <summary>
-        /// Millimetres for a length in pixels at SystemDPI.
-        /// </summary>
-        public static double PixelsToMillimeters(double pixels)
-        {
-            return pixels * 25.4 / SystemDPI;
         }
 
         public override string ToString()

@@ -47,7 +47,6 @@ namespace EvneRia.Tools
             newObject.Normalize();
             newObject = null;
             drawArea.RecordChange();
-            drawArea.Invalidate();
         }
 
         /// <summary>
