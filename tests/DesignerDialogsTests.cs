@@ -57,6 +57,24 @@ namespace Tests
         }
 
         [Fact]
+        public void PropertiesOkKeepsASingleDigitTypedOverZero()
+        {
+            Document document = new Document();
+
+            using (FrmDocumentPropertiesEditor frm = new FrmDocumentPropertiesEditor())
+            {
+                frm.Document = document;
+                Dialogs.Run(() => frm.ShowDialog(), form =>
+                {
+                    Dialogs.Field<NumericUpDown>(form, "nudCopies").Text = "7";
+                    Dialogs.Field<Button>(form, "btnOK").PerformClick();
+                });
+            }
+
+            Assert.Equal(7, document.PrintCopies);
+        }
+
+        [Fact]
         public void PropertiesCancelLeavesTheDocumentUnchanged()
         {
             Document document = new Document("Shelf");

@@ -49,8 +49,8 @@ namespace EvneRia.Controls
             this.nudMarginLeft = new EvneRia.Objects.Editors.MMUpDown();
             this.nudRowSpace = new EvneRia.Objects.Editors.MMUpDown();
             this.nudColSpace = new EvneRia.Objects.Editors.MMUpDown();
-            this.nudColumns = new System.Windows.Forms.NumericUpDown();
-            this.nudCopies = new System.Windows.Forms.NumericUpDown();
+            this.nudColumns = new EvneRia.Objects.Editors.NumberUpDown();
+            this.nudCopies = new EvneRia.Objects.Editors.NumberUpDown();
             this.chkMultipage = new System.Windows.Forms.CheckBox();
             this.chkCutOff = new System.Windows.Forms.CheckBox();
             this.cmbDuplex = new System.Windows.Forms.ComboBox();
@@ -448,8 +448,8 @@ namespace EvneRia.Controls
         private EvneRia.Objects.Editors.MMUpDown nudMarginLeft;
         private EvneRia.Objects.Editors.MMUpDown nudRowSpace;
         private EvneRia.Objects.Editors.MMUpDown nudColSpace;
-        private System.Windows.Forms.NumericUpDown nudColumns;
-        private System.Windows.Forms.NumericUpDown nudCopies;
+        private EvneRia.Objects.Editors.NumberUpDown nudColumns;
+        private EvneRia.Objects.Editors.NumberUpDown nudCopies;
         private System.Windows.Forms.CheckBox chkMultipage;
         private System.Windows.Forms.CheckBox chkCutOff;
         private System.Windows.Forms.ComboBox cmbDuplex;

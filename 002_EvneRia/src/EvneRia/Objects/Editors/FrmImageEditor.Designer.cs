@@ -36,7 +36,7 @@ namespace EvneRia.Objects.Editors
             this.nudY = new EvneRia.Objects.Editors.MMUpDown();
             this.nudWidth = new EvneRia.Objects.Editors.MMUpDown();
             this.nudHeight = new EvneRia.Objects.Editors.MMUpDown();
-            this.nudAngle = new System.Windows.Forms.NumericUpDown();
+            this.nudAngle = new EvneRia.Objects.Editors.NumberUpDown();
             this.txtPicture = new System.Windows.Forms.TextBox();
             this.btnBrowse = new System.Windows.Forms.Button();
             this.btnOK = new System.Windows.Forms.Button();
@@ -118,7 +118,7 @@ namespace EvneRia.Objects.Editors
         private EvneRia.Objects.Editors.MMUpDown nudY;
         private EvneRia.Objects.Editors.MMUpDown nudWidth;
         private EvneRia.Objects.Editors.MMUpDown nudHeight;
-        private System.Windows.Forms.NumericUpDown nudAngle;
+        private EvneRia.Objects.Editors.NumberUpDown nudAngle;
         private System.Windows.Forms.TextBox txtPicture;
         private System.Windows.Forms.Button btnBrowse;
         private System.Windows.Forms.Button btnOK;

@@ -43,8 +43,8 @@ namespace EvneRia.Objects.Editors
             this.nudPenWidth = new EvneRia.Objects.Editors.PenWidthEditor();
             this.btnFillColor = new System.Windows.Forms.Button();
             this.cmbFillStyle = new System.Windows.Forms.ComboBox();
-            this.nudTransparency = new System.Windows.Forms.NumericUpDown();
-            this.nudAngle = new System.Windows.Forms.NumericUpDown();
+            this.nudTransparency = new EvneRia.Objects.Editors.NumberUpDown();
+            this.nudAngle = new EvneRia.Objects.Editors.NumberUpDown();
             this.roundRad = new EvneRia.Objects.Editors.MMUpDown();
             this.btnOK = new System.Windows.Forms.Button();
             this.btnCancel = new System.Windows.Forms.Button();
@@ -159,8 +159,8 @@ namespace EvneRia.Objects.Editors
         private EvneRia.Objects.Editors.PenWidthEditor nudPenWidth;
         private System.Windows.Forms.Button btnFillColor;
         private System.Windows.Forms.ComboBox cmbFillStyle;
-        private System.Windows.Forms.NumericUpDown nudTransparency;
-        private System.Windows.Forms.NumericUpDown nudAngle;
+        private EvneRia.Objects.Editors.NumberUpDown nudTransparency;
+        private EvneRia.Objects.Editors.NumberUpDown nudAngle;
         /// <summary>
         /// Corner radius; an ellipse turns it off.
         /// </summary>

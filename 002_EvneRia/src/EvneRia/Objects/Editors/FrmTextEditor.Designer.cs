@@ -35,7 +35,7 @@ namespace EvneRia.Objects.Editors
             this.txtText = new System.Windows.Forms.TextBox();
             this.cmbFont = new System.Windows.Forms.ComboBox();
             this.btnColor = new System.Windows.Forms.Button();
-            this.nudAngle = new System.Windows.Forms.NumericUpDown();
+            this.nudAngle = new EvneRia.Objects.Editors.NumberUpDown();
             this.sizeEditor = new EvneRia.Objects.Editors.SizeEditor();
             this.lblDataField = new System.Windows.Forms.Label();
             this.cmbDataField = new System.Windows.Forms.ComboBox();
@@ -116,7 +116,7 @@ namespace EvneRia.Objects.Editors
         private System.Windows.Forms.TextBox txtText;
         private System.Windows.Forms.ComboBox cmbFont;
         private System.Windows.Forms.Button btnColor;
-        private System.Windows.Forms.NumericUpDown nudAngle;
+        private EvneRia.Objects.Editors.NumberUpDown nudAngle;
         private EvneRia.Objects.Editors.SizeEditor sizeEditor;
         private System.Windows.Forms.Label lblDataField;
         private System.Windows.Forms.ComboBox cmbDataField;
