@@ -118,6 +118,23 @@ namespace Tests
         }
 
         [Fact]
+        public void NewLabel_CanvasWorksWithTheChosenTool()
+        {
+            SelectTool("ToolPointer");
+            DrawArea first = drawArea;
+
+            Dialogs.Run(() => Click("mNewDocument"), f => f.DialogResult = DialogResult.OK);
+            drawArea = Helper.mainDrawArea;
+            DrawRectangle rectangle = new DrawRectangle(20, 20, 40, 30);
+            Items.Add(rectangle);
+            Mouse("OnMouseDown", 30, 30);
+            Mouse("OnMouseUp", 30, 30);
+
+            Assert.NotSame(first, drawArea);
+            Assert.True(rectangle.Selected);
+        }
+
+        [Fact]
         public void Pointer_HandleResizes_RotationHandleTurns_LockedStays()
         {
             DrawRectangle rectangle = new DrawRectangle(20, 20, 40, 30);

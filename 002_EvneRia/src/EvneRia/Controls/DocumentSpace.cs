@@ -209,6 +209,7 @@ namespace EvneRia.Controls
             // Selection changes drive which item commands are enabled.
             currentDocument.SelectedObjectChanged += new EventHandler(currentDocument_SelectedObjectChanged);
             editor = new DocumentArea();
+            editor.ActiveTool = tTools.SelectedTool;
             editor.Document = currentDocument;
            
             editor.Size = new System.Drawing.Size(100, 100);
