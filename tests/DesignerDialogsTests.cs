@@ -57,7 +57,7 @@ namespace Tests
         }
 
         [Fact]
-        public void PropertiesOkKeepsASingleDigitTypedOverZero()
+        public void PropertiesOkKeepsTheNumbersTyped()
         {
             Document document = new Document();
 
@@ -66,12 +66,18 @@ namespace Tests
                 frm.Document = document;
                 Dialogs.Run(() => frm.ShowDialog(), form =>
                 {
+                    // A single digit typed over 0, and a width typed again after the field was validated.
                     Dialogs.Field<NumericUpDown>(form, "nudCopies").Text = "7";
+                    NumericUpDown width = Dialogs.Field<NumericUpDown>(form, "nudWidth");
+                    width.Text = "60";
+                    Assert.Equal(60, width.Value);
+                    width.Text = "7";
                     Dialogs.Field<Button>(form, "btnOK").PerformClick();
                 });
             }
 
             Assert.Equal(7, document.PrintCopies);
+            Assert.Equal(7, document.Width);
         }
 
         [Fact]

@@ -6,7 +6,7 @@ using EvneRia.Core;
 
 namespace EvneRia.Objects.Editors {
 	[System.Runtime.InteropServices.ComVisible(true)]
-	public class MMUpDown : System.Windows.Forms.NumericUpDown {
+	public class MMUpDown : NumberUpDown {
 		/// <summary> 
 		/// Required designer variable.
 		/// </summary>
