@@ -5,6 +5,8 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using BarcodeGen;
+using CFRulerControl;
+using CFRulerControl.Preferences;
 using EvneRia.Controls;
 using EvneRia.Core;
 using EvneRia.IO;
@@ -68,7 +70,7 @@ namespace Tests
             polygon.AddPoint(new Point(10, 5));
             polygon.AddPoint(new Point(20, 0));
             document.Items.Add(polygon);
-            DrawImage image = new DrawImage(50, 50, 8, 8);
+            DrawImage image = new DrawImage(50, 50, 8, 8) { FillStyle = "Solid" };
             image.Picture = new Bitmap(8, 8);
             document.Items.Add(image);
             return document;
@@ -138,7 +140,8 @@ namespace Tests
             Assert.Equal("Price", loaded.Items.OfType<DrawText>().Single().Text);
             Assert.Equal("4006381333931", loaded.Items.OfType<DrawBarCode>().Single().Data);
             Assert.Equal(3, loaded.Items.OfType<DrawLine>().Single().PenWidth);
-            Assert.Equal(new Size(8, 8), loaded.Items.OfType<DrawImage>().Single().Picture.Size);
+            DrawImage image = loaded.Items.OfType<DrawImage>().Single();
+            Assert.Equal(new object[] { new Size(8, 8), "Solid" }, new object[] { image.Picture.Size, image.FillStyle });
 
             // Selecting a shape of the opened label reaches the document, which drives the
             // Edit commands.
@@ -173,6 +176,9 @@ namespace Tests
 
             Assert.Equal(new[] { "Do you want to save changes before opening a new document" }, texts);
             Assert.NotNull(Editor(space));
+            // Cancel at Exit keeps the program open too.
+            Dialogs.Run(() => Click(space, "mExit"));
+            Assert.True(form.Visible);
 
             CurrentDocument(space).SetDirtyFlag(false);
             Assert.Empty(Dialogs.Run(() => Click(space, "mClose")));
@@ -192,6 +198,16 @@ namespace Tests
             Assert.Equal(2.0, Helper.mainHRuler.ZoomFactor);
             Assert.Equal(2.0, Helper.mainVRuler.ZoomFactor);
             Assert.Equal(378, Helper.mainDrawArea.Width);
+        }
+
+        [Fact]
+        public void RulerControl_PointsFollowTheDpi_AndAPercentageOfNoLengthDrawsNothing()
+        {
+            // 96 pixels to the inch are 4/3 pixels to the point and 16 to the pica.
+            Assert.Equal(96 / 72.0, RulerHelper.GetActualPixelByUnit(1, LengthUnit.Point, 96, 0), 6);
+            Assert.Equal(16.0, RulerHelper.GetActualPixelByUnit(1, LengthUnit.Pica, 96, 0), 6);
+            using (CFRulerControl.Ruler ruler = new CFRulerControl.Ruler { Size = new Size(200, 17) })
+                ruler.LengthUnit = LengthUnit.Percentage;
         }
 
         [Fact]

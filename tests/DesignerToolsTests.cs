@@ -224,6 +224,18 @@ namespace Tests
         }
 
         [Fact]
+        public void RotatedPicture_WithoutItsImage_LeavesTheShapesAfterItUnturned()
+        {
+            using (Bitmap bitmap = new Bitmap(10, 10))
+            using (Graphics g = Graphics.FromImage(bitmap))
+            {
+                new DrawImage(0, 0, 4, 4) { Angle = 30 }.Draw(g);
+
+                Assert.True(g.Transform.IsIdentity);
+            }
+        }
+
+        [Fact]
         public void HitTest_Line_WithinPenAndTolerance()
         {
             DrawLine line = new DrawLine(0, 0, 100, 0);

@@ -133,6 +133,10 @@ namespace Tests
             Assert.True(Items[0].Selected && !second.Selected);
             Assert.False(Enabled("mPaste"));
             Assert.True(Enabled("mDelete"));
+
+            // A second paste of the clipboard adds another copy, 20 further on.
+            DesignerTests.CurrentDocument(space).Paste();
+            Assert.Equal(new[] { new Rectangle(120, 100, 20, 40), new Rectangle(100, 80, 20, 40) }, Bounds().Take(2));
         }
 
         [Fact]

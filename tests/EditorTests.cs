@@ -183,6 +183,11 @@ namespace Tests
                 fonts.Text = family;
                 F<TextBox>(form, "txtText").Text = "Price";
                 F<SizeEditor>(form, "sizeEditor").SelectedSize = 18;
+                // Letters typed after the size are dropped; an empty box keeps the listed size.
+                TextBox size = Dialogs.Field<TextBox>(F<SizeEditor>(form, "sizeEditor"), "tbSize");
+                size.Text = "18pt";
+                Assert.Equal("18", size.Text);
+                size.Text = "";
                 F<Button>(form, "btnColor").BackColor = Color.Green;
                 F<NumericUpDown>(form, "nudAngle").Value = 10;
                 Click(form, "btnOK");

@@ -51,6 +51,16 @@ namespace Tests
         }
 
         [Fact]
+        public void CellsSelector_ClickBeforeItHasAnEngine_SelectsNothing()
+        {
+            using (CellsSelector selector = new CellsSelector())
+            {
+                typeof(Control).GetMethod("OnMouseClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(Dialogs.Field<Panel>(selector, "pCells"), new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0) });
+            }
+        }
+
+        [Fact]
         public void Print_LabelsFillTheSelectedCells_OnThePdfPrinter()
         {
             DesignerTests designer = new DesignerTests();

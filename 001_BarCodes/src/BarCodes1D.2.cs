@@ -991,8 +991,9 @@ namespace BarCodes
 				Color clrBackCol = this.BackColor;
 				graphics.Clear(clrBackCol);
 				Color clrText = SystemColors.GrayText;
-				graphics.DrawString(msg, font, new SolidBrush(clrText), x, y);
+				graphics.DrawString(msg, font, SystemBrushes.FromSystemColor(clrText), x, y);
 				graphics.ResetTransform();
+				font.Dispose();
 			}
 			else
 			{
@@ -1392,8 +1393,8 @@ namespace BarCodes
 			else
 			{
 				// Return to Pixels
-				mSize.Width = (int)ConvertMetrics.Pixels.MillimeterToPixels(mSymbolHeight, graphics.DpiY);
-				mSize.Height = (int)ConvertMetrics.Pixels.MillimeterToPixels(mSymbolWidth, graphics.DpiX);
+				mSize.Width = (int)ConvertMetrics.Pixels.MillimeterToPixels(mSymbolHeight, graphics.DpiX);
+				mSize.Height = (int)ConvertMetrics.Pixels.MillimeterToPixels(mSymbolWidth, graphics.DpiY);
 			}
 			graphics.Restore(gState);
 			graphics.Dispose();
@@ -1444,6 +1445,9 @@ namespace BarCodes
 			// so bcFont is always set.
 			do
 			{
+				// Each font tried lets go of the one before it.
+				if (bcFont != null)
+					bcFont.Dispose();
 				bcFont = new Font(this.Font.FontFamily, bcFontSize, this.Font.Style);
 
 				if ((!string.IsNullOrEmpty(startCharacter) && mShowStartStop))
@@ -1492,6 +1496,9 @@ namespace BarCodes
 			// is under the threshold.
 			do
 			{
+				// Each font tried lets go of the one before it.
+				if (bcFont != null)
+					bcFont.Dispose();
 				bcFont = new Font(this.Font.FontFamily, bcFontSize, this.Font.Style);
 
 				sizeF = measureString(graphics, leftText, bcFont, 0, null);
@@ -1509,7 +1516,7 @@ namespace BarCodes
 		{
 			// Only these symbologies accept a ratio other than TwoToOne. Every other symbology is
 			// treated as fixed-ratio.
-			if (mSymbology == Symbology.Code11 || mSymbology == Symbology.Code39Extd || mSymbology == Symbology.Code2of5 ||
+			if (mSymbology == Symbology.Code11 || mSymbology == Symbology.Code39 || mSymbology == Symbology.Code39Extd || mSymbology == Symbology.Code2of5 ||
 				mSymbology == Symbology.CodeI2of5 || mSymbology == Symbology.ITF14 || mSymbology == Symbology.Codabar ||
 				mSymbology == Symbology.HIBC39)
 				return false;
@@ -1583,16 +1590,22 @@ namespace BarCodes
 			graphics.Clear(clrBackCol);
 
 			drawBarcode(graphics, barcodeOffset);
-			bitmap.Save(fileName, imageFormat);
-
-			// We need to do this in case the multiplier isn't an integer and they copy to clipboard
-			mMultiplier = xCopy;
-			dimensionX = copyDimensionX;
-			getBarCodeWidth();
-			mSize = getBarcodeBounds();
-			this.Size = mSize;
-			graphics.Dispose();
-			graphics = null;
+			try
+			{
+				bitmap.Save(fileName, imageFormat);
+			}
+			finally
+			{
+				// We need to do this in case the multiplier isn't an integer and they copy to clipboard
+				mMultiplier = xCopy;
+				dimensionX = copyDimensionX;
+				getBarCodeWidth();
+				mSize = getBarcodeBounds();
+				this.Size = mSize;
+				graphics.Dispose();
+				graphics = null;
+				bitmap.Dispose();
+			}
 		}
 
 		/// <summary>

@@ -40,8 +40,8 @@ namespace BarCodes
             #region Validation
             for (int index = 0; index < messageLength; index++)
             {
-                // For ISBN input 'X' passes validation in any position, not only the last.
-                if (symbology == Symbology.ISBN && barcodeData[index] == 'X')
+                // For ISBN input 'X' passes validation only as the ISBN-10 check character.
+                if (symbology == Symbology.ISBN && barcodeData[index] == 'X' && messageLength == 10 && index == messageLength - 1)
                     continue;
 
                 if (barcodeData[index] < '0' || barcodeData[index] > '9')

@@ -195,7 +195,7 @@ namespace CFRulerControl
             }
             else
             {
-                this.gBuffered.Render();
+                this.gBuffered.Render(e.Graphics);
             }
 			
 		}
@@ -234,6 +234,9 @@ namespace CFRulerControl
 			double actualPixelByUnit =
 				RulerHelper.GetActualPixelByUnit(
 					zoomRatio, lengthUnit, dpi, totalLength);
+			// A percentage of a length not set yet has no scale to draw.
+			if (actualPixelByUnit <= 0)
+				return;
 
 			double[] tickDistances =
 				RulerHelper.GetTickDistances(
@@ -247,8 +250,12 @@ namespace CFRulerControl
 				tickActualPixelDistances[i] = tickDistances[i] * actualPixelByUnit;
 			}
 
-			// The buffer is kept so OnPaint can re-render it without recomputing.
-			this.gBuffered = BufferedGraphicsManager.Current.Allocate(this.CreateGraphics(), rect);
+			// The buffer is kept so OnPaint can re-render it without recomputing; the one it
+			// replaces is released.
+			if (this.gBuffered != null)
+				this.gBuffered.Dispose();
+			Graphics target = this.CreateGraphics();
+			this.gBuffered = BufferedGraphicsManager.Current.Allocate(target, rect);
 			Graphics g = gBuffered.Graphics;
 
 			// clear background
@@ -317,6 +324,7 @@ namespace CFRulerControl
 						             ptText,
 						             format);
 					}
+					format.Dispose();
 					// With the loop's own increment, the next pixel checked is 5 pixels on, so
 					// ticks closer than that are never drawn.
 					i += (RulerHelper.MinimalTickActualPixelDistance - 1);
@@ -324,6 +332,7 @@ namespace CFRulerControl
 			}
             
             this.gBuffered.Render();
+            target.Dispose();
         }
 
 		private int GetTickHeight(int displayOffset,

@@ -85,9 +85,9 @@ namespace CFRulerControl.Preferences
 				case LengthUnit.Millimeter:
 					return zoomRatio * dpi / 25.4d;
 				case LengthUnit.Point:
-					return zoomRatio * UserMeasures.PointPerInch / dpi;
+					return zoomRatio * dpi / UserMeasures.PointPerInch;
 				case LengthUnit.Pica:
-					return zoomRatio * UserMeasures.PointPerInch / dpi * 12;
+					return zoomRatio * dpi / UserMeasures.PointPerInch * 12;
 				case LengthUnit.Percentage:
 					return zoomRatio * totalLength * 0.01;
 				default:

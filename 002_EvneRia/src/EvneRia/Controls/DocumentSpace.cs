@@ -175,9 +175,9 @@ namespace EvneRia.Controls
                 Helper.mainDrawArea.cmsShowPageMargin.Checked = false;
         }
         /// <summary>
-        /// Three selection states. With none, item commands and alignment are disabled. With more
-        /// than one, only alignment is enabled and item commands keep their state. With exactly
-        /// one, item commands are enabled and alignment keeps its state.
+        /// With no selection, item commands and alignment are disabled. With any selection, item
+        /// commands are enabled; alignment is enabled with more than one and keeps its state with
+        /// exactly one.
         /// </summary>
         void currentDocument_SelectedObjectChanged(object sender, EventArgs e)
         {
@@ -190,12 +190,10 @@ namespace EvneRia.Controls
                 Commands["SendToBack"].Disable();
                 tsAlignment.Enabled = false;
             }
-            else if(currentDocument.Items.SelectionCount > 1)
-            {
-                tsAlignment.Enabled = true;
-            }
             else
             {
+                if (currentDocument.Items.SelectionCount > 1)
+                    tsAlignment.Enabled = true;
                 Commands["Delete"].Enable();
                 Commands["Copy"].Enable();
                 Commands["Cut"].Enable();
@@ -248,19 +246,21 @@ namespace EvneRia.Controls
             if (!CloseDocument())
                 return;
 
-            OpenFileDialog openFile = new OpenFileDialog();
-            openFile.Filter = "Files Code Quarofen Label (*.cfl)|*.cfl";
-            openFile.InitialDirectory = Application.StartupPath + "\\Documents";
-            if (openFile.ShowDialog() == DialogResult.OK)
+            using (OpenFileDialog openFile = new OpenFileDialog())
             {
-                // documentFileName is kept so a later Save writes back to this file without
-                // asking.
-                currentDocument = DocumentManager.Load(openFile.FileName);
-                // update document from Helper
-                Helper.Document = currentDocument;
+                openFile.Filter = "Files Code Quarofen Label (*.cfl)|*.cfl";
+                openFile.InitialDirectory = Application.StartupPath + "\\Documents";
+                if (openFile.ShowDialog() == DialogResult.OK)
+                {
+                    // documentFileName is kept so a later Save writes back to this file without
+                    // asking.
+                    currentDocument = DocumentManager.Load(openFile.FileName);
+                    // update document from Helper
+                    Helper.Document = currentDocument;
 
-                documentFileName = openFile.FileName;
-                DoOpenDocument();
+                    documentFileName = openFile.FileName;
+                    DoOpenDocument();
+                }
             }
         }
 
@@ -362,20 +362,21 @@ namespace EvneRia.Controls
 
         bool SaveDocumentAs()
         {
-            SaveFileDialog saveFileDialog = new SaveFileDialog();
-            saveFileDialog.Filter = "Files Code Quarofen Label (*.cfl)|*.cfl";
-            saveFileDialog.InitialDirectory = Application.StartupPath + "\\Documents";
-
-            if (saveFileDialog.ShowDialog() == DialogResult.OK)
+            using (SaveFileDialog saveFileDialog = new SaveFileDialog())
             {
-                DocumentManager.Save(currentDocument, saveFileDialog.FileName);
-                // The file name is recorded only after Save returns. If Save throws, the previous
-                // name is kept.
-                documentFileName = saveFileDialog.FileName;
-                saveFileDialog.Dispose();
-                return true;
+                saveFileDialog.Filter = "Files Code Quarofen Label (*.cfl)|*.cfl";
+                saveFileDialog.InitialDirectory = Application.StartupPath + "\\Documents";
+
+                if (saveFileDialog.ShowDialog() == DialogResult.OK)
+                {
+                    DocumentManager.Save(currentDocument, saveFileDialog.FileName);
+                    // The file name is recorded only after Save returns. If Save throws, the previous
+                    // name is kept.
+                    documentFileName = saveFileDialog.FileName;
+                    return true;
+                }
+                return false;
             }
-            return false;
         }
 
         private void Print()
@@ -571,8 +572,9 @@ namespace EvneRia.Controls
 
         private void mExit_Click(object sender, EventArgs e)
         {
-            CloseDocument();
-            Application.Exit();
+            // The program stays open when the user keeps the document.
+            if (CloseDocument())
+                Application.Exit();
             
         }
 
@@ -633,8 +635,8 @@ namespace EvneRia.Controls
         private void toolStripMenuItem1_Click(object sender, EventArgs e)
         {
             BarcodeGen.HelpBox frm = new BarcodeGen.HelpBox();
-            if (frm.ShowDialog() == DialogResult.Yes)
-                frm.Dispose();
+            frm.ShowDialog();
+            frm.Dispose();
         }
       
 

@@ -193,7 +193,6 @@ namespace EvneRia.Controls
 
         private void PaintH(PaintEventArgs e)
         {
-            base.OnPaint(e);
             // Pixels per unit step. For example, Scale 1, zoom 1.0 and 96 DPI give 96, and zoom
             // 0.5 gives 48. Rounding to int means sub-pixel drift accumulates across the quarter
             // ticks.
@@ -218,23 +217,22 @@ namespace EvneRia.Controls
                     float num5 = ((num4 + 0.25f) * num) + this.RulerMargin;
                     float num6 = ((num4 + 0.5f) * num) + this.RulerMargin;
                     float num7 = ((num4 + 0.75f) * num) + this.RulerMargin;
-                    e.Graphics.DrawLine(new Pen(Color.Black), num5, ((float) (this.Height / 2)) - 1f, num5, ((float) (this.Height / 2)) + 1f);
-                    e.Graphics.DrawLine(new Pen(Color.Black), num6, ((float) (this.Height / 2)) - 2f, num6, ((float) (this.Height / 2)) + 2f);
-                    e.Graphics.DrawLine(new Pen(Color.Black), num7, ((float) (this.Height / 2)) - 1f, num7, ((float) (this.Height / 2)) + 1f);
+                    e.Graphics.DrawLine(Pens.Black, num5, ((float) (this.Height / 2)) - 1f, num5, ((float) (this.Height / 2)) + 1f);
+                    e.Graphics.DrawLine(Pens.Black, num6, ((float) (this.Height / 2)) - 2f, num6, ((float) (this.Height / 2)) + 2f);
+                    e.Graphics.DrawLine(Pens.Black, num7, ((float) (this.Height / 2)) - 1f, num7, ((float) (this.Height / 2)) + 1f);
                 }
                 if (i != 0)
                 {
-                    // A new Font and a new Pen are created for every tick and label on every
-                    // paint.
+                    // A new Font is created for every label on every paint, and released after it.
                     Font font = new Font("Arial", 7f);
-                    // The label is centred using the size of i, but the drawn text is 10*i, so
-                    // wider labels sit slightly right of their tick.
-                    SizeF ef = e.Graphics.MeasureString(i.ToString(), font);
+                    // The label is centred on its tick using the size of the drawn text, 10*i.
+                    SizeF ef = e.Graphics.MeasureString((10 * i).ToString(), font);
                     float x = num3 - (ef.ToSize().Width / 2);
                     float y = (this.Height / 2) - (ef.ToSize().Height / 2);
                     // Labels show ten times the unit index; for example, unit 3 prints "30". Unit
                     // 0 is skipped so the origin stays unlabeled.
                     e.Graphics.DrawString((10 * i).ToString(), font, Brushes.Black, x, y);
+                    font.Dispose();
                 }
             }
         }
@@ -257,17 +255,18 @@ namespace EvneRia.Controls
                     float num5 = ((num4 + 0.25f) * num) + this.RulerMargin;
                     float num6 = ((num4 + 0.5f) * num) + this.RulerMargin;
                     float num7 = ((num4 + 0.75f) * num) + this.RulerMargin;
-                    e.Graphics.DrawLine(new Pen(Color.Black), ((float) (this.Width / 2)) - 1f, num5, ((float) (this.Width / 2)) + 1f, num5);
-                    e.Graphics.DrawLine(new Pen(Color.Black), ((float) (this.Width / 2)) - 2f, num6, ((float) (this.Width / 2)) + 2f, num6);
-                    e.Graphics.DrawLine(new Pen(Color.Black), ((float) (this.Width / 2)) - 1f, num7, ((float) (this.Width / 2)) + 1f, num7);
+                    e.Graphics.DrawLine(Pens.Black, ((float) (this.Width / 2)) - 1f, num5, ((float) (this.Width / 2)) + 1f, num5);
+                    e.Graphics.DrawLine(Pens.Black, ((float) (this.Width / 2)) - 2f, num6, ((float) (this.Width / 2)) + 2f, num6);
+                    e.Graphics.DrawLine(Pens.Black, ((float) (this.Width / 2)) - 1f, num7, ((float) (this.Width / 2)) + 1f, num7);
                 }
                 if (i != 0)
                 {
                     Font font = new Font("Arial", 7f);
-                    SizeF ef = e.Graphics.MeasureString(i.ToString(), font);
+                    SizeF ef = e.Graphics.MeasureString((10 * i).ToString(), font);
                     float y = num3 - (ef.ToSize().Height / 2);
                     float x = (this.Width / 2) - (ef.ToSize().Width / 2);
                     e.Graphics.DrawString((10 * i).ToString(), font, Brushes.Black, x, y);
+                    font.Dispose();
                 }
             }
         }

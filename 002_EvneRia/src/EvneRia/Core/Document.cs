@@ -278,11 +278,12 @@ namespace EvneRia.Core
 				foreach (Document DerivedObject in undoRedo)
 			    {
 					compareWithLast = ObjectHelper<Document>.Compare(this, DerivedObject);
-					if (compareWithLast != 0) exist = true;
+					if (compareWithLast == 0) exist = true;
                 }
 				if (!exist)
 				{
-						undoRedo.Add(this);
+						// A copy keeps this state's own values; the shapes stay shared.
+						undoRedo.Add((Document)MemberwiseClone());
 				}
 	        }
 		#endregion
@@ -902,10 +903,13 @@ namespace EvneRia.Core
 	                // Each paste shifts the clipboard objects by 20 in x and y, so a paste does
 	                // not land exactly on top of its source.
 	                obj.Move(20,20);
+	                // A copy is pasted, so a second paste adds new objects again.
+	                obj = obj.Clone();
 	                Items.Add(obj);
 	            }
-	            // The pasted objects are the selection now, the last one pasted its reference.
-	            _items.LastSelection = clipBoard[clipBoard.Count - 1];
+	            // The pasted objects are the selection now, the last one pasted (first in the list)
+	            // its reference.
+	            _items.LastSelection = Items[0];
 	            OnSelectedObjectChanged(this, EventArgs.Empty);
 	
 	            // Delete any objects set to being cut

@@ -121,9 +121,9 @@ namespace EvneRia.Data
             get
             {
                 // Reading the count loads the data, and the load keeps the rows until
-                // EndInitialize.
+                // EndInitialize. A failed load has no rows.
                 if (dataContainer == null) BeginInitialize();
-                return dataContainer.Rows.Count;
+                return dataContainer == null ? 0 : dataContainer.Rows.Count;
             }
         }
 
@@ -170,15 +170,22 @@ namespace EvneRia.Data
             connection.ConnectionString = this.ConnectionString;
             connection.Open();
             IDbCommand cmd = connection.CreateCommand();
-            cmd.CommandText = this.Query;
-            // SchemaOnly returns only the column metadata, so no rows are read just to list names.
-            IDataReader result = cmd.ExecuteReader(CommandBehavior.SchemaOnly);
-            for (int i = 0; i < result.FieldCount; i++)
-                columns.Add(new Column(result.GetName(i)));
-            result.Close();
-            result = null;
-            cmd.Dispose();
-            connection.Close();
+            try
+            {
+                cmd.CommandText = this.Query;
+                // SchemaOnly returns only the column metadata, so no rows are read just to list names.
+                IDataReader result = cmd.ExecuteReader(CommandBehavior.SchemaOnly);
+                for (int i = 0; i < result.FieldCount; i++)
+                    columns.Add(new Column(result.GetName(i)));
+                result.Close();
+                result = null;
+            }
+            finally
+            {
+                // A query that fails closes the connection too.
+                cmd.Dispose();
+                connection.Close();
+            }
             return columns;
         }
 
@@ -210,12 +217,13 @@ namespace EvneRia.Data
         }
 
         /// <summary>
-        /// Must follow a load; calling it when nothing is loaded throws. Afterwards the next read
-        /// loads again from row zero.
+        /// Lets go of the loaded rows, if a load gave any. Afterwards the next read loads again
+        /// from row zero.
         /// </summary>
         public void EndInitialize()
         {
-            dataContainer.Dispose();
+            if (dataContainer != null)
+                dataContainer.Dispose();
             dataContainer = null;
             currentRecord = 0;
         }

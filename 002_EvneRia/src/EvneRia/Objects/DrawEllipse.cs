@@ -76,7 +76,6 @@ namespace EvneRia.Objects
                 matrix.RotateAt(this.Angle, new System.Drawing.Point((int)centerX,
                     (int)centerY), MatrixOrder.Prepend);
                 g.MultiplyTransform(matrix, System.Drawing.Drawing2D.MatrixOrder.Prepend);
-                Pen p = new Pen(Color.Black);
                 // The path records the rotated outline only so its bounds can be measured after
                 // drawing.
                 gPath.AddRectangle(DrawRectangle.GetNormalizedRectangle(cRect));
@@ -98,12 +97,13 @@ namespace EvneRia.Objects
                     this.Color.G, this.Color.B));
             }
             Pen penshape = new Pen(brush2, (float)(this.PenWidth));
-            g.DrawEllipse(penshape, DrawRectangle.GetNormalizedRectangle(this.Rectangle));
-            // Only the fill style "Solid" fills the ellipse; the outline is drawn for every style.
+            // Only the fill style "Solid" fills the ellipse; the outline is drawn for every style,
+            // over the fill.
             if (this.FillStyle == "Solid")
             {
                 g.FillEllipse(brush, DrawRectangle.GetNormalizedRectangle(cRect));
             }
+            g.DrawEllipse(penshape, DrawRectangle.GetNormalizedRectangle(this.Rectangle));
             brush.Dispose();
             brush2.Dispose();
             penshape.Dispose();

@@ -31,7 +31,11 @@ namespace EvneRia.Objects
                 picturePath = value;
                 // Setting the path loads the file immediately; a missing or unreadable file throws
                 // and leaves picturePath already changed.
+                Image previous = picture;
                 Picture = new Bitmap(value);
+                // The picture it replaces lets go of its file.
+                if (previous != null)
+                    previous.Dispose();
             } //set_PicturePath
         }
 
@@ -93,19 +97,17 @@ namespace EvneRia.Objects
                 matrix.RotateAt(this.Angle, new System.Drawing.Point((int)centerX,
                     (int)centerY), MatrixOrder.Prepend);
                 g.MultiplyTransform(matrix, System.Drawing.Drawing2D.MatrixOrder.Prepend);
-                Pen p = new Pen(Color.Black);
                 gPath.AddRectangle(DrawRectangle.GetNormalizedRectangle(cRect));
                 gPath.Transform(matrix);
             }
-            // The transform is restored only when a picture exists; with no picture, the graphics
-            // state is left as saved and any rotation stays applied.
             if (picture != null)
             {
                 // The image is scaled to the raw Rectangle, not the normalized one.
                 g.DrawImage(picture, Rectangle);
-                g.ResetTransform();
-                g.Restore(gState);
             }
+            // The transform saved before drawing comes back, with or without a picture.
+            g.ResetTransform();
+            g.Restore(gState);
             if (this.Angle > (float)0)
             {
                 RectangleF rectBound = gPath.GetBounds();
@@ -136,12 +138,11 @@ namespace EvneRia.Objects
         } //GetObjectData
 
         /// <summary>
-        /// Only these fields are read back; other fields saved by the base class keep their
-        /// defaults.
+        /// The base class reads back its own fields first, then the picture and its path.
         /// </summary>
         public DrawImage(SerializationInfoExtended info,
             System.Runtime.Serialization.StreamingContext context)
-            : this()
+            : base(info, context)
         {
             Picture = info.Get<Image>("Picture");
             // Assigns the field directly so loading does not reopen the file through the

@@ -28,9 +28,6 @@ namespace EvneRia.Objects
         {
             PrepareObject(item);
             base.Insert(0, item);
-
-            if(item is DrawRectangle)
-                ((DrawRectangle)item).propertyHandler += new DrawRectangle.PropertyHandler(GraphicsList_propertyHandler);
         }
 
         void GraphicsList_propertyHandler(object obj, string message)

@@ -39,7 +39,7 @@ namespace EvneRia.Printing
 
         private Cell GetCellFromPoint(int x, int y)
         {
-            if (PrintEngine.Count == 0) return null;
+            if (PrintEngine == null || PrintEngine.Count == 0) return null;
             // Only cells on the current page are tested. With 12 per page, page 1 covers indices
             // 12 to 23, cut short at Count.
             for (int i = currentPage * PrintEngine.DocumentsPerPage; i < (currentPage + 1) * PrintEngine.DocumentsPerPage; i++)
@@ -78,7 +78,7 @@ namespace EvneRia.Printing
             // The outline spans the cells alone, without the row and column separators.
             rec.Height = cellHeight * PrintEngine.Rows;
             rec.Width = cellWidth * PrintEngine.Columns;
-            e.Graphics.DrawRectangle(new Pen(Brushes.Gray), rec);
+            e.Graphics.DrawRectangle(Pens.Gray, rec);
 
             if (PrintEngine.Count == 0) return;
             for (int i = currentPage * PrintEngine.DocumentsPerPage; i < (currentPage + 1) * PrintEngine.DocumentsPerPage; i++)
@@ -91,17 +91,18 @@ namespace EvneRia.Printing
         internal void Redraw()
         {
             // This paints at once through a new Graphics, then Refresh repaints the panel as well.
-            pCells_Paint(pCells, new PaintEventArgs(pCells.CreateGraphics(), pCells.ClientRectangle));
+            using (Graphics g = pCells.CreateGraphics())
+                pCells_Paint(pCells, new PaintEventArgs(g, pCells.ClientRectangle));
             pCells.Refresh();
         }
 
         private void DrawCell(PaintEventArgs e, Cell cell)
         {
             Rectangle rect = RectFromCell(cell);      
-            e.Graphics.DrawRectangle(new Pen(Brushes.Gray), rect);
+            e.Graphics.DrawRectangle(Pens.Gray, rect);
             if (cell.Selected)
             {
-                e.Graphics.FillRectangle(new SolidBrush(Color.Blue), new Rectangle(rect.X + 1, rect.Y + 1, rect.Width - 1, rect.Height - 1));
+                e.Graphics.FillRectangle(Brushes.Blue, new Rectangle(rect.X + 1, rect.Y + 1, rect.Width - 1, rect.Height - 1));
             }
         }
 
@@ -123,6 +124,9 @@ namespace EvneRia.Printing
             {
                 if (_printEngine != value)
                 {
+                    // The engine given up no longer drives this control.
+                    if (_printEngine != null)
+                        _printEngine.ParametersChanged -= new EventHandler(_printEngine_ParametersChanged);
                     _printEngine = value;
                     if (_printEngine != null)
                         _printEngine.ParametersChanged += new EventHandler(_printEngine_ParametersChanged);

@@ -14,9 +14,12 @@ namespace EvneRia.Objects.Editors
             lbSizes.SelectedIndex = 0;
         }
 
+        /// <summary>
+        /// The size typed, or the size chosen in the list while the box is empty.
+        /// </summary>
         public int SelectedSize
         {
-            get { return Convert.ToInt32(tbSize.Text); }
+            get { return Convert.ToInt32(tbSize.Text.Length > 0 ? tbSize.Text : lbSizes.Text); }
             set 
             { 
                 tbSize.Text = value.ToString();
@@ -28,13 +31,15 @@ namespace EvneRia.Objects.Editors
           
         private void tbSize_TextChanged(object sender, EventArgs e)
         {
-            System.Text.RegularExpressions.Regex numbers = new System.Text.RegularExpressions.Regex("[0-9]");
-            // With no digit present, the last character is dropped. That assignment raises this
-            // handler again, so "ab" shrinks to "" before it stops.
+            System.Text.RegularExpressions.Regex numbers = new System.Text.RegularExpressions.Regex("^[0-9]+$");
+            // Unless the text is all digits, the last character is dropped. That assignment raises
+            // this handler again, so "12ab" shrinks to "12" and "ab" to "" before it stops.
             if (!numbers.IsMatch(tbSize.Text))
             {
                 if (tbSize.Text.Length > 0)
                     tbSize.Text = tbSize.Text.Remove(tbSize.Text.Length - 1);
+                // Typing goes on after the digits kept.
+                tbSize.SelectionStart = tbSize.Text.Length;
                 return;
             }
             int index = lbSizes.FindStringExact(tbSize.Text);
