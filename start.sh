@@ -2,8 +2,8 @@
 # Starts a program, building first if needed: ./start.sh EvneRia [file.cfl] or ./start.sh Activation
 cd "$(dirname "$0")" || exit 2
 case "$1" in
-  EvneRia) exe=002_EvneRia/bin/Debug/net48/EvneRia.exe ;;
-  Activation) exe=003_part/bin/Debug/net48/Activation.exe ;;
+  EvneRia) exe=EvneRia/bin/Debug/net48/EvneRia.exe ;;
+  Activation) exe=Activation/bin/Debug/net48/Activation.exe ;;
   *) echo "usage: $0 EvneRia [file.cfl] | Activation" >&2; exit 2 ;;
 esac
 shift
