@@ -260,7 +260,7 @@ namespace EvneRia.Controls
             // 
             // mClose
             // 
-            this.mClose.Image = global::EvneRia.Properties.Resources._1464742268_Close_file;
+            this.mClose.Image = global::EvneRia.Properties.Resources.close_file;
             this.mClose.Name = "mClose";
             this.mClose.Size = new System.Drawing.Size(127, 22);
             this.mClose.Text = "&Close";
@@ -381,7 +381,7 @@ namespace EvneRia.Controls
             // 
             // mDelete
             // 
-            this.mDelete.Image = global::EvneRia.Properties.Resources._1464747191_001_05;
+            this.mDelete.Image = global::EvneRia.Properties.Resources.delete;
             this.mDelete.Name = "mDelete";
             this.mDelete.Size = new System.Drawing.Size(145, 22);
             this.mDelete.Text = "&Delete";
@@ -543,7 +543,7 @@ namespace EvneRia.Controls
             // tPrint
             // 
             this.tPrint.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.tPrint.Image = global::EvneRia.Properties.Resources._1464738183_document_print_preview;
+            this.tPrint.Image = global::EvneRia.Properties.Resources.document_print_preview;
             this.tPrint.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tPrint.Name = "tPrint";
             this.tPrint.Size = new System.Drawing.Size(28, 28);
@@ -611,7 +611,7 @@ namespace EvneRia.Controls
             // tDelete
             // 
             this.tDelete.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.tDelete.Image = global::EvneRia.Properties.Resources._1464747191_001_05;
+            this.tDelete.Image = global::EvneRia.Properties.Resources.delete;
             this.tDelete.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tDelete.Name = "tDelete";
             this.tDelete.Size = new System.Drawing.Size(28, 28);

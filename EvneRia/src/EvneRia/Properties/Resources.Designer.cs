@@ -263,9 +263,9 @@ namespace EvneRia.Properties {
         /// <summary>
         ///   Looks up a localized resource of type System.Drawing.Bitmap.
         /// </summary>
-        internal static System.Drawing.Bitmap _1464738183_document_print_preview {
+        internal static System.Drawing.Bitmap document_print_preview {
             get {
-                object obj = ResourceManager.GetObject("_1464738183_document_print_preview", resourceCulture);
+                object obj = ResourceManager.GetObject("document_print_preview", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -273,9 +273,9 @@ namespace EvneRia.Properties {
         /// <summary>
         ///   Looks up a localized resource of type System.Drawing.Bitmap.
         /// </summary>
-        internal static System.Drawing.Bitmap _1464742268_Close_file {
+        internal static System.Drawing.Bitmap close_file {
             get {
-                object obj = ResourceManager.GetObject("_1464742268_Close_file", resourceCulture);
+                object obj = ResourceManager.GetObject("close_file", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -283,9 +283,9 @@ namespace EvneRia.Properties {
         /// <summary>
         ///   Looks up a localized resource of type System.Drawing.Bitmap.
         /// </summary>
-        internal static System.Drawing.Bitmap _1464747191_001_05 {
+        internal static System.Drawing.Bitmap delete {
             get {
-                object obj = ResourceManager.GetObject("_1464747191_001_05", resourceCulture);
+                object obj = ResourceManager.GetObject("delete", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
