@@ -125,14 +125,14 @@ namespace Tests
                 main.Show();
                 Form help = null;
 
-                Assert.Equal(new[] { "Label Designer Help" }, Dialogs.Run(() => Dialogs.Field<ToolStripMenuItem>(space, "toolStripMenuItem1").PerformClick(), form =>
+                Assert.Equal(new[] { "Label Designer Help" }, Dialogs.Run(() => Dialogs.Field<ToolStripMenuItem>(space, "mDesignerHelp").PerformClick(), form =>
                 {
                     help = form;
                     form.AcceptButton.PerformClick();
                 }));
                 // The menu disposes the help box only when it closes with Yes.
                 Assert.True(help.IsDisposed);
-                Assert.Equal(new[] { "About Label Designer" }, Dialogs.Run(() => Dialogs.Field<ToolStripMenuItem>(space, "apProposToolStripMenuItem").PerformClick()));
+                Assert.Equal(new[] { "About Label Designer" }, Dialogs.Run(() => Dialogs.Field<ToolStripMenuItem>(space, "mAbout").PerformClick()));
             }
         }
     }

@@ -60,8 +60,8 @@ namespace EvneRia.Controls
             this.mBringToFront = new System.Windows.Forms.ToolStripMenuItem();
             this.mSendToBack = new System.Windows.Forms.ToolStripMenuItem();
             this.mHelp = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
-            this.apProposToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.mDesignerHelp = new System.Windows.Forms.ToolStripMenuItem();
+            this.mAbout = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStrip1 = new System.Windows.Forms.ToolStrip();
             this.tNew = new System.Windows.Forms.ToolStripButton();
             this.tOpen = new System.Windows.Forms.ToolStripButton();
@@ -408,26 +408,26 @@ namespace EvneRia.Controls
             // mHelp
             // 
             this.mHelp.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.toolStripMenuItem1,
-            this.apProposToolStripMenuItem});
+            this.mDesignerHelp,
+            this.mAbout});
             this.mHelp.Name = "mHelp";
             this.mHelp.Size = new System.Drawing.Size(44, 20);
             this.mHelp.Text = "Help";
             // 
-            // toolStripMenuItem1
+            // mDesignerHelp
             // 
-            this.toolStripMenuItem1.Name = "toolStripMenuItem1";
-            this.toolStripMenuItem1.Size = new System.Drawing.Size(179, 22);
-            this.toolStripMenuItem1.Text = "Label Designer Help";
-            this.toolStripMenuItem1.Click += new System.EventHandler(this.toolStripMenuItem1_Click);
+            this.mDesignerHelp.Name = "mDesignerHelp";
+            this.mDesignerHelp.Size = new System.Drawing.Size(179, 22);
+            this.mDesignerHelp.Text = "Label Designer Help";
+            this.mDesignerHelp.Click += new System.EventHandler(this.mDesignerHelp_Click);
             // 
-            // apProposToolStripMenuItem
+            // mAbout
             // 
-            this.apProposToolStripMenuItem.Image = global::EvneRia.Properties.Resources.about;
-            this.apProposToolStripMenuItem.Name = "apProposToolStripMenuItem";
-            this.apProposToolStripMenuItem.Size = new System.Drawing.Size(179, 22);
-            this.apProposToolStripMenuItem.Text = "About";
-            this.apProposToolStripMenuItem.Click += new System.EventHandler(this.apProposToolStripMenuItem_Click);
+            this.mAbout.Image = global::EvneRia.Properties.Resources.about;
+            this.mAbout.Name = "mAbout";
+            this.mAbout.Size = new System.Drawing.Size(179, 22);
+            this.mAbout.Text = "About";
+            this.mAbout.Click += new System.EventHandler(this.mAbout_Click);
             // 
             // toolStrip1
             // 
@@ -771,7 +771,7 @@ namespace EvneRia.Controls
         private System.Windows.Forms.ToolStripMenuItem mProperties;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator10;
         private System.Windows.Forms.ToolStripButton tProperties;
-        private System.Windows.Forms.ToolStripMenuItem apProposToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem mAbout;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator11;
         private System.Windows.Forms.ToolStripButton tZoomIn;
         private System.Windows.Forms.ToolStripComboBox tZoom;
@@ -784,6 +784,6 @@ namespace EvneRia.Controls
         private System.Windows.Forms.ToolStripButton tsBtnTop;
         private System.Windows.Forms.ToolStripButton tsBtnVerticalCenter;
         private System.Windows.Forms.ToolStripButton tsBtnBottom;
-        private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem1;
+        private System.Windows.Forms.ToolStripMenuItem mDesignerHelp;
     }
 }

@@ -461,7 +461,7 @@ namespace EvneRia.Controls
         }
         #endregion
 
-        private void apProposToolStripMenuItem_Click(object sender, EventArgs e)
+        private void mAbout_Click(object sender, EventArgs e)
         {
             try
             {
@@ -632,7 +632,7 @@ namespace EvneRia.Controls
             editor.Refresh();
         }
 
-        private void toolStripMenuItem1_Click(object sender, EventArgs e)
+        private void mDesignerHelp_Click(object sender, EventArgs e)
         {
             BarcodeGen.HelpBox frm = new BarcodeGen.HelpBox();
             frm.ShowDialog();
