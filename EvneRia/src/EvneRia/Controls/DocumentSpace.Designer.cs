@@ -702,7 +702,7 @@ namespace EvneRia.Controls
             this.Controls.Add(this.toolStripContainer1);
             this.Name = "DocumentSpace";
             this.Size = new System.Drawing.Size(670, 478);
-            this.Load += new System.EventHandler(this.FrmMain_Load);
+            this.Load += new System.EventHandler(this.DocumentSpace_Load);
             this.toolStripContainer1.LeftToolStripPanel.ResumeLayout(false);
             this.toolStripContainer1.LeftToolStripPanel.PerformLayout();
             this.toolStripContainer1.RightToolStripPanel.ResumeLayout(false);

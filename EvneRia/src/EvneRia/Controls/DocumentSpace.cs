@@ -474,7 +474,7 @@ namespace EvneRia.Controls
             }
         }
 
-        private void FrmMain_Load(object sender, EventArgs e)
+        private void DocumentSpace_Load(object sender, EventArgs e)
         {
 
            
