@@ -196,39 +196,38 @@ namespace EvneRia.Controls
             // Pixels per unit step. For example, Scale 1, zoom 1.0 and 96 DPI give 96, and zoom
             // 0.5 gives 48. Rounding to int means sub-pixel drift accumulates across the quarter
             // ticks.
-            int num = Convert.ToInt32((this._unit.Scale * this.ZoomFactor) * this.dpiX);
+            int step = Convert.ToInt32((this._unit.Scale * this.ZoomFactor) * this.dpiX);
             for (int i = 0; i < this._MaxLength; i++)
             {
-                // The major tick position is computed from i directly rather than from num*i, so
-                // it does not accumulate the rounding error of num.
-                int num3 = Convert.ToInt32((((double) i * this._unit.Scale) * this.ZoomFactor) * this.dpiX) + this.RulerMargin;
+                // The major tick position is computed from i directly rather than from step*i, so
+                // it does not accumulate the rounding error of step.
+                int position = Convert.ToInt32(((i * this._unit.Scale) * this.ZoomFactor) * this.dpiX) + this.RulerMargin;
                 // Drawing stops at the first position past the white band; later units are not
                 // visited.
-                if (num3 >= (this.Width - this.RulerMargin+19))
+                if (position >= (this.Width - this.RulerMargin+19))
                 {
                     return;
                 }
                 // The last unit gets no quarter ticks, so none are drawn beyond the final label.
                 if (i != this._MaxLength - 1)
                 {
-                    int num4 = i;
                     // Quarter, half and three-quarter ticks; the half tick is 4 px tall and the
                     // others 2 px.
-                    float num5 = ((num4 + 0.25f) * num) + this.RulerMargin;
-                    float num6 = ((num4 + 0.5f) * num) + this.RulerMargin;
-                    float num7 = ((num4 + 0.75f) * num) + this.RulerMargin;
-                    e.Graphics.DrawLine(Pens.Black, num5, ((float) (this.Height / 2)) - 1f, num5, ((float) (this.Height / 2)) + 1f);
-                    e.Graphics.DrawLine(Pens.Black, num6, ((float) (this.Height / 2)) - 2f, num6, ((float) (this.Height / 2)) + 2f);
-                    e.Graphics.DrawLine(Pens.Black, num7, ((float) (this.Height / 2)) - 1f, num7, ((float) (this.Height / 2)) + 1f);
+                    float quarter = ((i + 0.25f) * step) + this.RulerMargin;
+                    float half = ((i + 0.5f) * step) + this.RulerMargin;
+                    float threeQuarters = ((i + 0.75f) * step) + this.RulerMargin;
+                    e.Graphics.DrawLine(Pens.Black, quarter, (this.Height / 2) - 1f, quarter, (this.Height / 2) + 1f);
+                    e.Graphics.DrawLine(Pens.Black, half, (this.Height / 2) - 2f, half, (this.Height / 2) + 2f);
+                    e.Graphics.DrawLine(Pens.Black, threeQuarters, (this.Height / 2) - 1f, threeQuarters, (this.Height / 2) + 1f);
                 }
                 if (i != 0)
                 {
                     // A new Font is created for every label on every paint, and released after it.
                     Font font = new Font("Arial", 7f);
                     // The label is centred on its tick using the size of the drawn text, 10*i.
-                    SizeF ef = e.Graphics.MeasureString((10 * i).ToString(), font);
-                    float x = num3 - (ef.ToSize().Width / 2);
-                    float y = (this.Height / 2) - (ef.ToSize().Height / 2);
+                    SizeF size = e.Graphics.MeasureString((10 * i).ToString(), font);
+                    float x = position - (size.ToSize().Width / 2);
+                    float y = (this.Height / 2) - (size.ToSize().Height / 2);
                     // Labels show ten times the unit index; for example, unit 3 prints "30". Unit
                     // 0 is skipped so the origin stays unlabeled.
                     e.Graphics.DrawString((10 * i).ToString(), font, Brushes.Black, x, y);
@@ -239,32 +238,31 @@ namespace EvneRia.Controls
 
         private void PaintV(PaintEventArgs e)
         {
-            int num = Convert.ToInt32((this._unit.Scale * this.ZoomFactor) * this.dpiY);
+            int step = Convert.ToInt32((this._unit.Scale * this.ZoomFactor) * this.dpiY);
             for (int i = 0; i < this._MaxLength; i++)
             {
-                int num3 = Convert.ToInt32((((double) i * this._unit.Scale) * this.ZoomFactor) * this.dpiY) + this.RulerMargin;
+                int position = Convert.ToInt32(((i * this._unit.Scale) * this.ZoomFactor) * this.dpiY) + this.RulerMargin;
                 // The vertical ruler stops one full unit before the bottom margin, unlike the
                 // horizontal 19 px overhang.
-                if (num3 > (this.Height - (this.RulerMargin + num)))
+                if (position > (this.Height - (this.RulerMargin + step)))
                 {
                     return;
                 }
                 if (i != (this._MaxLength - 1))
                 {
-                    int num4 = i;
-                    float num5 = ((num4 + 0.25f) * num) + this.RulerMargin;
-                    float num6 = ((num4 + 0.5f) * num) + this.RulerMargin;
-                    float num7 = ((num4 + 0.75f) * num) + this.RulerMargin;
-                    e.Graphics.DrawLine(Pens.Black, ((float) (this.Width / 2)) - 1f, num5, ((float) (this.Width / 2)) + 1f, num5);
-                    e.Graphics.DrawLine(Pens.Black, ((float) (this.Width / 2)) - 2f, num6, ((float) (this.Width / 2)) + 2f, num6);
-                    e.Graphics.DrawLine(Pens.Black, ((float) (this.Width / 2)) - 1f, num7, ((float) (this.Width / 2)) + 1f, num7);
+                    float quarter = ((i + 0.25f) * step) + this.RulerMargin;
+                    float half = ((i + 0.5f) * step) + this.RulerMargin;
+                    float threeQuarters = ((i + 0.75f) * step) + this.RulerMargin;
+                    e.Graphics.DrawLine(Pens.Black, (this.Width / 2) - 1f, quarter, (this.Width / 2) + 1f, quarter);
+                    e.Graphics.DrawLine(Pens.Black, (this.Width / 2) - 2f, half, (this.Width / 2) + 2f, half);
+                    e.Graphics.DrawLine(Pens.Black, (this.Width / 2) - 1f, threeQuarters, (this.Width / 2) + 1f, threeQuarters);
                 }
                 if (i != 0)
                 {
                     Font font = new Font("Arial", 7f);
-                    SizeF ef = e.Graphics.MeasureString((10 * i).ToString(), font);
-                    float y = num3 - (ef.ToSize().Height / 2);
-                    float x = (this.Width / 2) - (ef.ToSize().Width / 2);
+                    SizeF size = e.Graphics.MeasureString((10 * i).ToString(), font);
+                    float y = position - (size.ToSize().Height / 2);
+                    float x = (this.Width / 2) - (size.ToSize().Width / 2);
                     e.Graphics.DrawString((10 * i).ToString(), font, Brushes.Black, x, y);
                     font.Dispose();
                 }
