@@ -275,9 +275,9 @@ namespace EvneRia.Core
 	        {
 				bool exist=false;
 				int compareWithLast;
-				foreach (Document DerivedObject in undoRedo)
+				foreach (Document saved in undoRedo)
 			    {
-					compareWithLast = ObjectHelper<Document>.Compare(this, DerivedObject);
+					compareWithLast = ObjectHelper<Document>.Compare(this, saved);
 					if (compareWithLast == 0) exist = true;
                 }
 				if (!exist)
@@ -358,7 +358,6 @@ namespace EvneRia.Core
 	            // stays an empty rectangle at 0,0.
 	            if (_items.LastSelection == null) return;
 	            Rectangle lastSelectionRect = new Rectangle();
-				DrawObject drawObj;
 	            //get Selected objects
 	            List<DrawObject> selectedObjects = GetSelectedObjects();
 	 
@@ -366,10 +365,8 @@ namespace EvneRia.Core
 	            {
 	
 	                //get last selection rectangle
-	                foreach (DrawObject DerivedObject in selectedObjects)
+	                foreach (DrawObject drawObj in selectedObjects)
 	                {
-	                
-	                	drawObj = DerivedObject;
 	                    // Types are matched by exact runtime name, so an object of any other type,
 	                    // including a subclass with a different name, is neither used as the
 	                    // reference nor moved. The cast to DrawRectangle for a DrawImage relies on
@@ -415,9 +412,8 @@ namespace EvneRia.Core
 	                    }
 	                }
 	                //align drawrectangle objects
-	                foreach (DrawObject DerivedObject in selectedObjects)
+	                foreach (DrawObject drawObj in selectedObjects)
 	                {
-	                	drawObj = DerivedObject;
 	                    // The reference object itself is never moved.
 	                    if (_items.LastSelection.Equals(drawObj))
 	                    { }
@@ -446,7 +442,6 @@ namespace EvneRia.Core
 	        {
 	            if (_items.LastSelection == null) return;
 	            Rectangle lastSelectionRect = new Rectangle();
-				DrawObject drawObj;
 				
 	
 	            //get Selected objects
@@ -456,9 +451,8 @@ namespace EvneRia.Core
 	            {
 
 	                //get last selection rectangle
-	                foreach (DrawObject DerivedObject in selectedObjects)
+	                foreach (DrawObject drawObj in selectedObjects)
 	                {
-	                	drawObj = (DrawObject)DerivedObject;
 	                    if (drawObj.GetType().Name == "DrawRectangle" || drawObj.GetType().Name == "DrawImage")
 	                    {
 	                        if (_items.LastSelection.Equals(drawObj))
@@ -497,9 +491,8 @@ namespace EvneRia.Core
 	                    }
 	                }
 	                //align drawrectangle objects
-	                foreach (DrawObject DerivedObject in selectedObjects)
+	                foreach (DrawObject drawObj in selectedObjects)
 	                {
-	                	drawObj = (DrawObject)DerivedObject;
 	                	if (_items.LastSelection.Equals(drawObj))
 	                    { }
 	                    else if (drawObj.GetType().Name == "DrawRectangle" || drawObj.GetType().Name == "DrawImage")
@@ -527,7 +520,6 @@ namespace EvneRia.Core
 	        {
 	            if (_items.LastSelection == null) return;
 	            Rectangle lastSelectionRect = new Rectangle();
-				DrawObject drawObj;
 
 	            //get Selected objects
 	            List<DrawObject> selectedObjects = GetSelectedObjects();
@@ -536,9 +528,8 @@ namespace EvneRia.Core
 	            {
 
 	                //get last selection rectangle
-	                foreach (DrawObject DerivedObject in selectedObjects)
+	                foreach (DrawObject drawObj in selectedObjects)
 	                {
-	                	drawObj = (DrawObject)DerivedObject;
 	                    if (drawObj.GetType().Name == "DrawRectangle" || drawObj.GetType().Name == "DrawImage")
 	                    {
 	                        if (_items.LastSelection.Equals(drawObj))
@@ -577,9 +568,8 @@ namespace EvneRia.Core
 	                    }
 	                }
 	                //align drawrectangle objects
-	                foreach (DrawObject DerivedObject in selectedObjects)
+	                foreach (DrawObject drawObj in selectedObjects)
 	                {
-	                	drawObj = (DrawObject)DerivedObject;
 	                	if (_items.LastSelection.Equals(drawObj))
 	                    { }
 	                    else if (drawObj.GetType().Name == "DrawRectangle" || drawObj.GetType().Name == "DrawImage")
@@ -605,7 +595,6 @@ namespace EvneRia.Core
 	        {
 	            if (_items.LastSelection == null) return;
 	            Rectangle lastSelectionRect = new Rectangle();
-				DrawObject drawObj;
 
 
 	            //get Selected objects
@@ -615,9 +604,8 @@ namespace EvneRia.Core
 	            {
 
 	                //get last selection rectangle
-	                foreach (DrawObject DerivedObject in selectedObjects)
+	                foreach (DrawObject drawObj in selectedObjects)
 	                {
-	                	drawObj = (DrawObject)DerivedObject;
 	                    if (drawObj.GetType().Name == "DrawRectangle" || drawObj.GetType().Name == "DrawImage")
 	                    {
 	                        if (_items.LastSelection.Equals(drawObj))
@@ -656,9 +644,8 @@ namespace EvneRia.Core
 	                    }
 	                }
 	                //align drawrectangle objects
-	                foreach (DrawObject DerivedObject in selectedObjects)
+	                foreach (DrawObject drawObj in selectedObjects)
 	                {
-	                	drawObj = (DrawObject)DerivedObject;
 	                    if (_items.LastSelection.Equals(drawObj))
 	                    { }
 	                    else if (drawObj.GetType().Name == "DrawRectangle" || drawObj.GetType().Name == "DrawImage")
@@ -684,7 +671,6 @@ namespace EvneRia.Core
 	        {
 	            if (_items.LastSelection == null) return;
 	            Rectangle lastSelectionRect = new Rectangle();
-				DrawObject drawObj;
 	            //get Selected objects
 	            List<DrawObject> selectedObjects = GetSelectedObjects();
 
@@ -692,9 +678,8 @@ namespace EvneRia.Core
 	            {
 
 	                //get last selection rectangle
-	                foreach (DrawObject DerivedObject in selectedObjects)
+	                foreach (DrawObject drawObj in selectedObjects)
 	                {
-	                	drawObj = (DrawObject)DerivedObject;
 	                    if (drawObj.GetType().Name == "DrawRectangle" || drawObj.GetType().Name == "DrawImage")
 	                    {
 	                        if (_items.LastSelection.Equals(drawObj))
@@ -733,9 +718,8 @@ namespace EvneRia.Core
 	                    }
 	                }
 	                //align drawrectangle objects
-	                foreach (DrawObject DerivedObject in selectedObjects)
+	                foreach (DrawObject drawObj in selectedObjects)
 	                {
-	                	drawObj = (DrawObject)DerivedObject;
 	                    if (_items.LastSelection.Equals(drawObj))
 	                    { }
 	                    else if (drawObj.GetType().Name == "DrawRectangle" || drawObj.GetType().Name == "DrawImage")
@@ -763,7 +747,6 @@ namespace EvneRia.Core
 	        {
 	            if (_items.LastSelection == null) return;
 	            Rectangle lastSelectionRect = new Rectangle();
-				DrawObject drawObj;
 	
 	            //get Selected objects
 	            List<DrawObject> selectedObjects = GetSelectedObjects();
@@ -772,9 +755,8 @@ namespace EvneRia.Core
 	            {
 
 	                //get last selection rectangle
-	                foreach (DrawObject DerivedObject in selectedObjects)
+	                foreach (DrawObject drawObj in selectedObjects)
 	                {
-	                	drawObj = (DrawObject)DerivedObject;
 	                    if (drawObj.GetType().Name == "DrawRectangle" || drawObj.GetType().Name == "DrawImage")
 	                    {
 	                        if (_items.LastSelection.Equals(drawObj))
@@ -813,9 +795,8 @@ namespace EvneRia.Core
 	                    }
 	                }
 	                //align drawrectangle objects
-	                foreach (DrawObject DerivedObject in selectedObjects)
+	                foreach (DrawObject drawObj in selectedObjects)
 	                {
-	                	drawObj = (DrawObject)DerivedObject;
 	                    if (_items.LastSelection.Equals(drawObj))
 	                    { }
 	                    else if (drawObj.GetType().Name == "DrawRectangle" || drawObj.GetType().Name == "DrawImage")
@@ -860,14 +841,14 @@ namespace EvneRia.Core
 	            // gets pasted.
 	            clipBoard = new List<DrawObject>();
 	            DrawObject obj;
-	            foreach (DrawObject DerivedObject in selectedObjects)
+	            foreach (DrawObject original in selectedObjects)
 	            {
 	            	// The clone is taken before the original is marked as cut, so the copy is made
 	            	// from the object's state before its cut flag is set.
-	            	obj = (DrawObject)DerivedObject.Clone();
+	            	obj = original.Clone();
 	                // Cut only marks the original. It stays in Items until the next Paste removes
 	                // it.
-	                if(cut) DerivedObject.SetCutState(true);
+	                if(cut) original.SetCutState(true);
 	                clipBoard.Add(obj);
 	            }
 	        }
@@ -888,18 +869,17 @@ namespace EvneRia.Core
 	
 	            // Set all the current document's objects to not being selected
 	            DrawObject obj;
-	            foreach(DrawObject DerivedObject in Items)
+	            foreach(DrawObject item in Items)
 	            {
-	            	obj = (DrawObject)DerivedObject;
 	            	// Clearing every selection first leaves only the pasted objects selected,
 	            	// assuming the clones keep their selected state.
-	            	obj.SetSelectedState(false);
+	            	item.SetSelectedState(false);
 	            }
 	
 	            // Paste the clipboard items to the current document (with a 20 pixel offset in x and y)
-	            foreach(DrawObject DerivedObject in clipBoard)
+	            foreach(DrawObject item in clipBoard)
 	            {
-	            	obj = (DrawObject)DerivedObject;
+	            	obj = item;
 	                // Each paste shifts the clipboard objects by 20 in x and y, so a paste does
 	                // not land exactly on top of its source.
 	                obj.Move(20,20);
