@@ -6,21 +6,17 @@ namespace EvneRia.Core
     /// <summary>
     /// 对象帮助类
     /// </summary>
-    public static class ObjectHelper<Document>
+    public static class ObjectHelper<T>
     {
-        /// <summary>
-        /// The type parameter named Document hides any Document class here, so the members compared
-        /// are those of the type argument.
-        /// </summary>
-        public static int Compare(Document x, Document y)
+        public static int Compare(T x, T y)
         {
-            Type t = typeof(Document);
+            Type t = typeof(T);
             // Only public instance members declared on the type itself are compared; inherited
             // ones are ignored.
-            PropertyInfo[] proppertyinfos = t.GetProperties(BindingFlags.DeclaredOnly | BindingFlags.Public | BindingFlags.Instance);
+            PropertyInfo[] propertyinfos = t.GetProperties(BindingFlags.DeclaredOnly | BindingFlags.Public | BindingFlags.Instance);
             FieldInfo[] fieldinfos = t.GetFields(BindingFlags.DeclaredOnly | BindingFlags.Public | BindingFlags.Instance);
             int result = 0;
-            foreach (PropertyInfo p in proppertyinfos)
+            foreach (PropertyInfo p in propertyinfos)
             {
                 IComparable xIc = p.GetValue(x, null) as IComparable;
                 // A member whose x value is null or not IComparable is skipped, even when y
