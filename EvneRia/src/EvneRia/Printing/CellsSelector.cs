@@ -57,18 +57,18 @@ namespace EvneRia.Printing
             if (PrintEngine == null || (PrintEngine.Format == null && PrintEngine.Columns == 0) || PrintEngine.Rows == 0) return;
             // Separator sizes and PrintableArea offsets are in millimetres, hence DPI/25.4.
             double mm2px = Core.MeasureUnit.SystemDPI / 25.4;
-            double cm2px = Core.MeasureUnit.SystemDPI / 100;
-            double w2 = pCells.Width;
-            double w1 = Core.MeasureUnit.SystemDPI * (double)PrintEngine.Format.PageSettings.PaperSize.Width / 100.0;
-            zoomFactorX = w2 / w1;
-            double h2 = pCells.Height;
-            double h1 = Core.MeasureUnit.SystemDPI * (double)PrintEngine.Format.PageSettings.PaperSize.Height / 100.0;
-            zoomFactorY = h2 / h1;
+            double hundredths2px = Core.MeasureUnit.SystemDPI / 100;
+            double panelWidth = pCells.Width;
+            double paperWidth = Core.MeasureUnit.SystemDPI * PrintEngine.Format.PageSettings.PaperSize.Width / 100.0;
+            zoomFactorX = panelWidth / paperWidth;
+            double panelHeight = pCells.Height;
+            double paperHeight = Core.MeasureUnit.SystemDPI * PrintEngine.Format.PageSettings.PaperSize.Height / 100.0;
+            zoomFactorY = panelHeight / paperHeight;
             // PaperSize and Margins are in hundredths of an inch, so DPI/100 turns them into
             // pixels. At 96 DPI a sheet 1100 high is 1056 px, and a 333 px panel gives zoomFactorY
             // of about 0.315.
-            cellHeight = Convert.ToInt32((PrintEngine.Format.PageSettings.PaperSize.Height - PrintEngine.Format.PageSettings.Margins.Top - PrintEngine.Format.PageSettings.Margins.Bottom) * zoomFactorY * cm2px / PrintEngine.Rows);
-            cellWidth = Convert.ToInt32((PrintEngine.Format.PageSettings.PaperSize.Width - PrintEngine.Format.PageSettings.Margins.Left - PrintEngine.Format.PageSettings.Margins.Right) * zoomFactorX * cm2px / PrintEngine.Columns);
+            cellHeight = Convert.ToInt32((PrintEngine.Format.PageSettings.PaperSize.Height - PrintEngine.Format.PageSettings.Margins.Top - PrintEngine.Format.PageSettings.Margins.Bottom) * zoomFactorY * hundredths2px / PrintEngine.Rows);
+            cellWidth = Convert.ToInt32((PrintEngine.Format.PageSettings.PaperSize.Width - PrintEngine.Format.PageSettings.Margins.Left - PrintEngine.Format.PageSettings.Margins.Right) * zoomFactorX * hundredths2px / PrintEngine.Columns);
             rowsSep = Convert.ToInt32(PrintEngine.Format.RowsSepHeight * zoomFactorY * mm2px);
             colsSep = Convert.ToInt32(PrintEngine.Format.ColumnsSepWidth * zoomFactorX * mm2px);
 
