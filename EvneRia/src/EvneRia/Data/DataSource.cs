@@ -132,7 +132,7 @@ namespace EvneRia.Data
         #region Methods
 
         public abstract System.Data.IDbConnection GetConnection();
-        public abstract System.Data.IDbDataAdapter GetAdatpter();
+        public abstract System.Data.IDbDataAdapter GetAdapter();
         /// <summary>
         /// Try connecting to the data source, and returns a value determines whether it's succeed or not.
         /// </summary>
@@ -200,7 +200,7 @@ namespace EvneRia.Data
             connection.Open();
             IDbCommand command = connection.CreateCommand();
             command.CommandText = Query;
-            IDbDataAdapter adapter = GetAdatpter();
+            IDbDataAdapter adapter = GetAdapter();
             adapter.SelectCommand = command;
             DataSet dataset = new DataSet();
             try

@@ -20,7 +20,7 @@ namespace EvneRia.Data
             return new OdbcConnection();
         }
 
-        public override IDbDataAdapter GetAdatpter()
+        public override IDbDataAdapter GetAdapter()
         {
             return new OdbcDataAdapter();
         }
