@@ -86,19 +86,19 @@ namespace EvneRia.Data
                 BeginInitialize();
             }
             #endregion Data Initialization
-            object _value;
+            object value;
             try
             {
                 // Throws when the row or field does not exist, or when the load left the table
                 // unset; the catch turns each case into DBNull.
-                _value = dataContainer.Rows[currentRecord][field];
+                value = dataContainer.Rows[currentRecord][field];
             }
             catch
             {
-                _value = DBNull.Value; ;
+                value = DBNull.Value;
             }
-            if (_value == DBNull.Value) return string.Empty;
-            return _value.ToString();
+            if (value == DBNull.Value) return string.Empty;
+            return value.ToString();
         }
 
         /// <summary>
