@@ -40,11 +40,11 @@ namespace EvneRia.Core
             using (MemoryStream memory = new MemoryStream(capacity))
             {
                 int length = 0;
-                byte[] thistime = new byte[0x1001];
+                byte[] buffer = new byte[0x1001];
                 do
                 {
-                    length = instance.Read(thistime, 0, thistime.Length);
-                    memory.Write(thistime, 0, length);
+                    length = instance.Read(buffer, 0, buffer.Length);
+                    memory.Write(buffer, 0, length);
                 } while (length > 0);
                 return memory.ToArray();
             }
