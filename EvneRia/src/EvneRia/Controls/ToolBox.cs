@@ -73,18 +73,18 @@ using EvneRia.Tools;
 
                         // With inherit set to true a subclass of a marked tool also gets a button,
                         // using its base's attribute and Order.
-                        Attributes.ToolAtribute atribute = customAttributes[0] as Attributes.ToolAtribute;
+                        Attributes.ToolAtribute attribute = customAttributes[0] as Attributes.ToolAtribute;
                         ToolStripButton btn = new ToolStripButton("");
-                        btn.ToolTipText = atribute.Description;
-                        if (atribute.TooBoxImage != null)
-                            btn.Image = atribute.TooBoxImage;
+                        btn.ToolTipText = attribute.Description;
+                        if (attribute.TooBoxImage != null)
+                            btn.Image = attribute.TooBoxImage;
 
                         btn.Name = type.Name;
                         btn.CheckOnClick = true;
                         // The tool Type is kept in Tag so a click can create a fresh instance.
                         btn.Tag = type;
-                        btn.Click += new System.EventHandler(b_Click);
-                        list.Add(atribute.Order, btn);
+                        btn.Click += new System.EventHandler(btn_Click);
+                        list.Add(attribute.Order, btn);
                     }
                 }
                 foreach (ToolStripButton btn in list.Values)
@@ -119,7 +119,7 @@ using EvneRia.Tools;
                 }
             }
 
-            private void b_Click(object sender, EventArgs e)
+            private void btn_Click(object sender, EventArgs e)
             {
                 // This assumes every strip item is a ToolStripButton; adding any other item type
                 // makes this cast throw.
