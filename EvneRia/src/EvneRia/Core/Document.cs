@@ -274,11 +274,11 @@ namespace EvneRia.Core
 			public void setToUndoList()
 	        {
 				bool exist=false;
-				int compareWithLast;
+				int compareWithSaved;
 				foreach (Document saved in undoRedo)
 			    {
-					compareWithLast = ObjectHelper<Document>.Compare(this, saved);
-					if (compareWithLast == 0) exist = true;
+					compareWithSaved = ObjectHelper<Document>.Compare(this, saved);
+					if (compareWithSaved == 0) exist = true;
                 }
 				if (!exist)
 				{
