@@ -71,7 +71,7 @@ namespace EvneRia.Objects
             System.Drawing.Drawing2D.Matrix matrix = new System.Drawing.Drawing2D.Matrix();
             // Only positive angles rotate; zero or a negative angle draws unrotated and leaves
             // RectBond unchanged.
-            if (this.Angle > (float)0)
+            if (this.Angle > 0)
             {
                 matrix.RotateAt(this.Angle, new System.Drawing.Point((int)centerX,
                     (int)centerY), MatrixOrder.Prepend);
@@ -91,12 +91,12 @@ namespace EvneRia.Objects
             }
             else
             {
-                brush = new SolidBrush(Color.FromArgb((int)(this.Transparency), FillColor1.R,
+                brush = new SolidBrush(Color.FromArgb(this.Transparency, FillColor1.R,
                     FillColor1.G, FillColor1.B));
-                brush2 = new SolidBrush(Color.FromArgb((int)(this.Transparency), this.Color.R,
+                brush2 = new SolidBrush(Color.FromArgb(this.Transparency, this.Color.R,
                     this.Color.G, this.Color.B));
             }
-            Pen penshape = new Pen(brush2, (float)(this.PenWidth));
+            Pen penshape = new Pen(brush2, this.PenWidth);
             // Only the fill style "Solid" fills the ellipse; the outline is drawn for every style,
             // over the fill.
             if (this.FillStyle == "Solid")
@@ -111,7 +111,7 @@ namespace EvneRia.Objects
             // before drawing.
             g.ResetTransform();
             g.Restore(gState);
-            if (this.Angle > (float)0)
+            if (this.Angle > 0)
             {
                 // RectBond becomes the axis-aligned box around the rotated rectangle, truncated to
                 // whole pixels.

@@ -47,7 +47,7 @@ namespace EvneRia.Objects
             } //get_Picture
             set
             {
-                picture = (Image)value;
+                picture = value;
             } //set_Picture
         }
 
@@ -62,7 +62,7 @@ namespace EvneRia.Objects
 
         public override IDrawObjectEditor GetEditor()
         {
-            return ((IDrawObjectEditor)(new FrmImageEditor()));
+            return new FrmImageEditor();
         } //GetEditor
 
         public override void Draw(Graphics g)
@@ -92,7 +92,7 @@ namespace EvneRia.Objects
                 Rectangle.Width, Rectangle.Height);
             System.Drawing.Drawing2D.Matrix matrix = new System.Drawing.Drawing2D.Matrix();
             // Only positive angles rotate the picture and update RectBond.
-            if (this.Angle > (float)0)
+            if (this.Angle > 0)
             {
                 matrix.RotateAt(this.Angle, new System.Drawing.Point((int)centerX,
                     (int)centerY), MatrixOrder.Prepend);
@@ -108,7 +108,7 @@ namespace EvneRia.Objects
             // The transform saved before drawing comes back, with or without a picture.
             g.ResetTransform();
             g.Restore(gState);
-            if (this.Angle > (float)0)
+            if (this.Angle > 0)
             {
                 RectangleF rectBound = gPath.GetBounds();
                 RectBond = new System.Drawing.Rectangle((int)(rectBound.X), (int)(rectBound.Y),

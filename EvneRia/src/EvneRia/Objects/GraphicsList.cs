@@ -88,7 +88,7 @@ namespace EvneRia.Objects
             // Each tracker is painted right after its shape.
             for (i = this.Count - 1; i >= 0; i--)
             {
-                o = (DrawObject)this[i];
+                o = this[i];
                 o.Draw(g);
                 if (o.Selected) 
                 {
