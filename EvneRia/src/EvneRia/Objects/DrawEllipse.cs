@@ -81,22 +81,22 @@ namespace EvneRia.Objects
                 gPath.AddRectangle(DrawRectangle.GetNormalizedRectangle(cRect));
                 gPath.Transform(matrix);
             }
-            Brush brush, brush2;
+            Brush brush, penBrush;
             // At 255 the colours are used as they are; any other value replaces their alpha, e.g.
             // 128 draws both outline and fill half transparent.
             if (this.Transparency == 255)
             {
                 brush = new SolidBrush(this.FillColor1);
-                brush2 = new SolidBrush(this.Color);
+                penBrush = new SolidBrush(this.Color);
             }
             else
             {
                 brush = new SolidBrush(Color.FromArgb(this.Transparency, FillColor1.R,
                     FillColor1.G, FillColor1.B));
-                brush2 = new SolidBrush(Color.FromArgb(this.Transparency, this.Color.R,
+                penBrush = new SolidBrush(Color.FromArgb(this.Transparency, this.Color.R,
                     this.Color.G, this.Color.B));
             }
-            Pen penshape = new Pen(brush2, this.PenWidth);
+            Pen penshape = new Pen(penBrush, this.PenWidth);
             // Only the fill style "Solid" fills the ellipse; the outline is drawn for every style,
             // over the fill.
             if (this.FillStyle == "Solid")
@@ -105,7 +105,7 @@ namespace EvneRia.Objects
             }
             g.DrawEllipse(penshape, DrawRectangle.GetNormalizedRectangle(this.Rectangle));
             brush.Dispose();
-            brush2.Dispose();
+            penBrush.Dispose();
             penshape.Dispose();
             // ResetTransform clears the rotation before Restore brings back the transform saved
             // before drawing.
