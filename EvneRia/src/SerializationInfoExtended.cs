@@ -17,18 +17,18 @@ public class SerializationInfoExtended
     /// </summary>
     public T Get<T>(string Name)
     {
-        T pVal;
-        pVal = default(T);
+        T value;
+        value = default(T);
 
         try
         {
-            pVal = (T)this.info.GetValue(Name, typeof(T));
+            value = (T)this.info.GetValue(Name, typeof(T));
         }
         catch (System.Runtime.Serialization.SerializationException)
         {
-            pVal = default(T);
+            value = default(T);
         }
-        return pVal;
+        return value;
 
     }
 
