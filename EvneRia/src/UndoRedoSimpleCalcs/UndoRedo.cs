@@ -11,7 +11,7 @@ namespace UndoRedoSimpleCalcs
 	class ObjectState
 	{
         // This is the operand sent to the undoRedo event... 
-        public ArrayList operand2;
+        public ArrayList items;
 	}
 
 	//**************************************
@@ -48,12 +48,12 @@ namespace UndoRedoSimpleCalcs
 		}
 		public override void Execute()
 		{
-            ((DrawArea)UndoRedoManager.GetInstance().formInstance).SetRedoUndoDocument(m_oNewObjectState.operand2);
+            ((DrawArea)UndoRedoManager.GetInstance().formInstance).SetRedoUndoDocument(m_oNewObjectState.items);
 		}
 
 		public override void UnExecute()
 		{
-            ((DrawArea)UndoRedoManager.GetInstance().formInstance).SetRedoUndoDocument(m_oOldObjectState.operand2);
+            ((DrawArea)UndoRedoManager.GetInstance().formInstance).SetRedoUndoDocument(m_oOldObjectState.items);
 		}
 	}
 
@@ -62,11 +62,11 @@ namespace UndoRedoSimpleCalcs
 	//
 	class Calculator
 	{
-        public ArrayList Operation(ArrayList operand2)
+        public ArrayList Operation(ArrayList items)
         {
 
 
-            return operand2;
+            return items;
         }
 	}
 

@@ -101,9 +101,9 @@ namespace EvneRia.Controls
         {
             document.SetDirtyFlag(true);
             CalculatorCommand command = new CalculatorCommand();
-            command.m_oOldObjectState.operand2 = lastState;
+            command.m_oOldObjectState.items = lastState;
             lastState = CopyItems(document.Items);
-            command.m_oNewObjectState.operand2 = lastState;
+            command.m_oNewObjectState.items = lastState;
             UndoRedoManager.GetInstance().AddCommandToUndoRedoStack(command);
             UpdateUndoRedo();
             // Mono's Refresh of an ancestor does not repaint this area, so the commands'
