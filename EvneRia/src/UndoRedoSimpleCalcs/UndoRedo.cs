@@ -36,14 +36,14 @@ namespace UndoRedoSimpleCalcs
 	//  This command restores the stored document state
 	//  on the drawing area
 	//
-	class CalculatorCommand:Command
+	class DocumentStateCommand:Command
 	{
 		/// <summary>
 		/// Holds two document snapshots; Execute applies the newer one and UnExecute the older one
 		/// to the registered DrawArea.
 		/// </summary>
 		Calculator calculator = new Calculator();
-        public CalculatorCommand()
+        public DocumentStateCommand()
 		{
 		}
 		public override void Execute()

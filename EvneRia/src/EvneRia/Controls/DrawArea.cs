@@ -100,7 +100,7 @@ namespace EvneRia.Controls
         public void RecordChange()
         {
             document.SetDirtyFlag(true);
-            CalculatorCommand command = new CalculatorCommand();
+            DocumentStateCommand command = new DocumentStateCommand();
             command.m_oOldObjectState.items = lastState;
             lastState = CopyItems(document.Items);
             command.m_oNewObjectState.items = lastState;
