@@ -46,7 +46,7 @@ namespace BarCodes
             this.encodedData = encodedData;
         }
 
-        private void dispose_AddOnEncoder()
+        private void internalDispose()
         {
         }
 
@@ -223,7 +223,7 @@ namespace BarCodes
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool dispose)
         {
             if (dispose)
-                dispose_AddOnEncoder();
+                internalDispose();
         }
 
         public void Dispose()

@@ -36,7 +36,7 @@ namespace BarCodes
             encodedData = new Collection<SymbolData>();
         }
 
-        private void dispose_CodabarEncoder()
+        private void internalDispose()
         {
         }
 
@@ -79,7 +79,7 @@ namespace BarCodes
         protected virtual void Dispose(bool dispose)
         {
             if (dispose)
-                dispose_CodabarEncoder();
+                internalDispose();
         }
 
         public void Dispose()

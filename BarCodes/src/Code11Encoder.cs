@@ -39,7 +39,7 @@ namespace BarCodes
             encodedData = new Collection<SymbolData>();
         }
 
-        private void dispose_Code11Encoder()
+        private void internalDispose()
         {
         }
 
@@ -134,7 +134,7 @@ namespace BarCodes
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool dispose)
         {
             if (dispose)
-                dispose_Code11Encoder();
+                internalDispose();
         }
 
         public void Dispose()

@@ -76,7 +76,7 @@ namespace BarCodes
             encodedData = new Collection<SymbolData>();
         }
 
-        private void dispose_Code128Encoder()
+        private void internalDispose()
         {
         }
 
@@ -402,7 +402,7 @@ namespace BarCodes
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool dispose)
         {
             if (dispose)
-                dispose_Code128Encoder();
+                internalDispose();
         }
 
         public void Dispose()

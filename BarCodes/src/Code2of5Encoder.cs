@@ -36,7 +36,7 @@ namespace BarCodes
             encodedData = new Collection<SymbolData>();
         }
 
-        private void dispose_Code2of5Encoder()
+        private void internalDispose()
         {
         }
 
@@ -158,7 +158,7 @@ namespace BarCodes
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool dispose)
         {
             if (dispose)
-                dispose_Code2of5Encoder();
+                internalDispose();
         }
 
         public void Dispose()

@@ -51,7 +51,7 @@ namespace BarCodes
             encodedData = new Collection<SymbolData>();
         }
 
-        private void dispose_Code93Encoder()
+        private void internalDispose()
         {
         }
 
@@ -117,7 +117,7 @@ namespace BarCodes
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool dispose)
         {
             if (dispose)
-                dispose_Code93Encoder();
+                internalDispose();
         }
 
         public void Dispose()

@@ -28,7 +28,7 @@ namespace BarCodes
             encodedData = new Collection<SymbolData>();
         }
 
-        private void dispose_EAN13Encoder()
+        private void internalDispose()
         {
         }
 
@@ -181,7 +181,7 @@ namespace BarCodes
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool dispose)
         {
             if (dispose)
-                dispose_EAN13Encoder();
+                internalDispose();
         }
 
         public void Dispose()

@@ -23,7 +23,7 @@ namespace BarCodes
             encodedData = new Collection<SymbolData>();
         }
 
-        private void dispose_EAN8Encoder()
+        private void internalDispose()
         {
         }
 
@@ -95,7 +95,7 @@ namespace BarCodes
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool dispose)
         {
             if (dispose)
-                dispose_EAN8Encoder();
+                internalDispose();
         }
 
         public void Dispose()

@@ -35,7 +35,7 @@ namespace BarCodes
             encodedData = new Collection<SymbolData>();
         }
 
-        private void dispose_MSIEncoder()
+        private void internalDispose()
         {
         }
 
@@ -104,7 +104,7 @@ namespace BarCodes
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool dispose)
         {
             if (dispose)
-                dispose_MSIEncoder();
+                internalDispose();
         }
 
         public void Dispose()

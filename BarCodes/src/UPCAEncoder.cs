@@ -23,7 +23,7 @@ namespace BarCodes
             encodedData = new Collection<SymbolData>();
         }
 
-        private void dispose_UPCAEncoder()
+        private void internalDispose()
         {
         }
 
@@ -109,7 +109,7 @@ namespace BarCodes
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool dispose)
         {
             if (dispose)
-                dispose_UPCAEncoder();
+                internalDispose();
         }
 
         public void Dispose()

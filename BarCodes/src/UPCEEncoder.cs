@@ -32,7 +32,7 @@ namespace BarCodes
             encodedData = new Collection<SymbolData>();
         }
 
-        private void dispose_UPCEEncoder()
+        private void internalDispose()
         {
         }
 
@@ -195,7 +195,7 @@ namespace BarCodes
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool dispose)
         {
             if (dispose)
-                dispose_UPCEEncoder();
+                internalDispose();
         }
 
         public void Dispose()
