@@ -1,6 +1,5 @@
 using System;
 using System.Collections.ObjectModel;
-using System.Runtime.InteropServices;
 using System.Text;
 
 namespace BarCodes
@@ -220,7 +219,7 @@ namespace BarCodes
             addOnText = new string(barcodeData);
         }
 
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool dispose)
+        protected virtual void Dispose(bool dispose)
         {
             if (dispose)
                 internalDispose();

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.ObjectModel;
-using System.Runtime.InteropServices;
 using System.Text;
 using ArrayHelper;
 
@@ -30,7 +29,7 @@ namespace BarCodes
         /// <param name="message">Message to be encoded</param>
         /// <param name="optCheckDigit">false = no check-digit, true = include check-digit</param>
         /// <param name="checkDigits">number of check-digits to include in the barcode (1 or 2 are valid)</param>
-        public Code11Encoder(string message, [MarshalAs(UnmanagedType.U1)] bool optCheckDigit, int checkDigits)
+        public Code11Encoder(string message, bool optCheckDigit, int checkDigits)
         {
             this.message = message.Trim(' ');
             this.optCheckDigit = optCheckDigit;
@@ -131,7 +130,7 @@ namespace BarCodes
             return encodedData;
         }
 
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool dispose)
+        protected virtual void Dispose(bool dispose)
         {
             if (dispose)
                 internalDispose();

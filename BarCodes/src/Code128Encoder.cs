@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using System.Runtime.InteropServices;
 using System.Text;
 using ArrayHelper;
 
@@ -399,7 +398,7 @@ namespace BarCodes
         }
         #endregion
 
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool dispose)
+        protected virtual void Dispose(bool dispose)
         {
             if (dispose)
                 internalDispose();

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.ObjectModel;
-using System.Runtime.InteropServices;
 using System.Text;
 using ArrayHelper;
 
@@ -26,7 +25,7 @@ namespace BarCodes
         /// <param name="message">Digits to be encoded</param>
         /// <param name="optCheckDigit">false = no check-digit, true = include check-digit (ITF-14 always has one)</param>
         /// <param name="checkDigitType">rule of the Interleaved 2 of 5 check digit: USS or OPCC</param>
-        public Code2of5Encoder(Symbology symbology, string message, [MarshalAs(UnmanagedType.U1)] bool optCheckDigit, I2of5OptCheckDigit checkDigitType)
+        public Code2of5Encoder(Symbology symbology, string message, bool optCheckDigit, I2of5OptCheckDigit checkDigitType)
         {
             this.symbology = symbology;
             this.message = message.Trim(' ');
@@ -155,7 +154,7 @@ namespace BarCodes
             return (char)('0' + (10 - sum % 10) % 10);
         }
 
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool dispose)
+        protected virtual void Dispose(bool dispose)
         {
             if (dispose)
                 internalDispose();

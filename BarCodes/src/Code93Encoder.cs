@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using System.Runtime.InteropServices;
 using System.Text;
 
 namespace BarCodes
@@ -114,7 +113,7 @@ namespace BarCodes
             return sum % 47;
         }
 
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool dispose)
+        protected virtual void Dispose(bool dispose)
         {
             if (dispose)
                 internalDispose();

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.ObjectModel;
-using System.Runtime.InteropServices;
 using System.Text;
 using ArrayHelper;
 
@@ -92,7 +91,7 @@ namespace BarCodes
             return encodedData;
         }
 
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool dispose)
+        protected virtual void Dispose(bool dispose)
         {
             if (dispose)
                 internalDispose();

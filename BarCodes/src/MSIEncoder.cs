@@ -1,6 +1,5 @@
 using System;
 using System.Collections.ObjectModel;
-using System.Runtime.InteropServices;
 using System.Text;
 using ArrayHelper;
 
@@ -26,7 +25,7 @@ namespace BarCodes
         /// <param name="message">Digits to be encoded</param>
         /// <param name="optCheckDigit">false = no check-digit, true = include check-digit</param>
         /// <param name="checkDigitType">Mod10 or Mod11 check digit</param>
-        public MSIEncoder(string message, [MarshalAs(UnmanagedType.U1)] bool optCheckDigit, MSIOptCheckDigit checkDigitType)
+        public MSIEncoder(string message, bool optCheckDigit, MSIOptCheckDigit checkDigitType)
         {
             this.message = message.Trim(' ');
             this.optCheckDigit = optCheckDigit;
@@ -101,7 +100,7 @@ namespace BarCodes
             return encodedData;
         }
 
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool dispose)
+        protected virtual void Dispose(bool dispose)
         {
             if (dispose)
                 internalDispose();

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.ObjectModel;
-using System.Runtime.InteropServices;
 using System.Text;
 using ArrayHelper;
 
@@ -125,7 +124,6 @@ namespace BarCodes
          * symbol number so it can fit into a smaller area. The last UPC-E digit selects where the
          * zeros are put back in, assuming number system "0".
          */
-        [return: MarshalAs(UnmanagedType.U2)]
         private char expandToUPCA(int len)
         {
             StringBuilder tempString = new StringBuilder();
@@ -192,7 +190,7 @@ namespace BarCodes
             return tempUPC_value;
         }
 
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool dispose)
+        protected virtual void Dispose(bool dispose)
         {
             if (dispose)
                 internalDispose();
