@@ -61,7 +61,7 @@ namespace BarCodes
             }
 
             addOnElements = 0;
-            bool wb = true;
+            bool isBar = true;
 
             // Each character of sb is a run width, so the sum is the add-on's module count:
             // 4+2*7+2 = 20 for Plus 2, 4+5*7+4*2 = 47 for Plus 5.
@@ -72,33 +72,33 @@ namespace BarCodes
 
             // encodedData[0] must already hold the main symbol's row; the add-on is appended after
             // it.
-            byte[] tempString = encodedData[0].GetRowData();
+            byte[] row = encodedData[0].GetRowData();
 
-            int tempIndex = tempString.Length;
+            int rowLength = row.Length;
             // Array.Resize zero-fills the new entries, so the first 10 stay 0 and form the gap
             // before the add-on modules.
-            Array.Resize(ref tempString, tempIndex + 10 + addOnElements);
-            int tempNum = tempIndex + 10;
+            Array.Resize(ref row, rowLength + 10 + addOnElements);
+            int position = rowLength + 10;
 
             for (int index = 0; index < sb.Length; index++)
             {
-                char loop = (char)(sb[index] - '0');
-                for (int count = 0; count < loop; count++)
+                char run = (char)(sb[index] - '0');
+                for (int count = 0; count < run; count++)
                 {
-                    int int1;
+                    int module;
                     // Runs alternate starting with a bar: bar modules are written as 3, space
                     // modules as 0.
-                    if (wb == true)
-                        int1 = 3;
+                    if (isBar == true)
+                        module = AddOnBar;
                     else
-                        int1 = 0;
-                    tempString[tempNum] = (byte)int1;
-                    tempNum++;
+                        module = Space;
+                    row[position] = (byte)module;
+                    position++;
                 }
                 // The bar/space toggle flips once per run, not once per module.
-                wb = !wb;
+                isBar = !isBar;
             }
-            encodedData[0].RowData = tempString;
+            encodedData[0].RowData = row;
 
             return encodedData;
         }
@@ -127,12 +127,12 @@ namespace BarCodes
 
             // Example "34": 34 % 4 = 2 gives parity "01": the first digit comes from eanupcLHE,
             // the second from eanupcRHLHO.
-            short loop = (short)(short.Parse(new string(barcodeData, 0, 2)) % 4);
+            short parityRow = (short)(short.Parse(new string(barcodeData, 0, 2)) % 4);
             string parityTable;
             short value;
             char parity;
 
-            parityTable = plus2Parity[loop];
+            parityTable = plus2Parity[parityRow];
 
             // A start pattern, then "11" between digits but none after the last.
             sb.Append("112");
@@ -179,24 +179,24 @@ namespace BarCodes
             sb = new StringBuilder();
 
             int loop;
-            short tempValue;
-            short weightedValue = 3;
-            tempValue = 0;
+            short weightedSum;
+            short weight = 3;
+            weightedSum = 0;
 
             // Weights from the rightmost digit are 3, 9, 3, 9, 3. Example 52495: 15+81+12+18+15 =
             // 141, giving row 1; the largest sum, 243, fits in a short.
             for (loop = messageLength - 1; loop >= 0; loop--)
             {
-                tempValue = (short)(tempValue + ((barcodeData[loop] - '0') * weightedValue));
-                weightedValue = weightedValue == 3 ? (short)9 : (short)3;
+                weightedSum = (short)(weightedSum + ((barcodeData[loop] - '0') * weight));
+                weight = weight == 3 ? (short)9 : (short)3;
             }
 
-            short loop2 = (short)(tempValue % 10);
+            short parityRow = (short)(weightedSum % 10);
             string parityTable;
             short value;
             char parity;
 
-            parityTable = plus5Parity[loop2];
+            parityTable = plus5Parity[parityRow];
 
             sb.Append("112");
             for (loop = 0; loop < messageLength; loop++)
