@@ -64,8 +64,8 @@ namespace BarCodes
             #region Generate check-digits
             if (optCheckDigit)
             {
-                short weightedValue = 1;
-                short weightedValue2 = 2;
+                short cWeight = 1;
+                short kWeight = 2;
                 short csum = 0;
                 short ksum = 0;
                 short dataIndex;
@@ -78,15 +78,15 @@ namespace BarCodes
                 for (int index = messageLength - 1; index >= 0; index--)
                 {
                     dataIndex = (short)characterSet.IndexOf(barcodeData[index]);
-                    csum += (short)(dataIndex * weightedValue);
-                    weightedValue++;
-                    if (weightedValue == 11)
-                        weightedValue = 1;
+                    csum += (short)(dataIndex * cWeight);
+                    cWeight++;
+                    if (cWeight == 11)
+                        cWeight = 1;
 
-                    ksum += (short)(dataIndex * weightedValue2);
-                    weightedValue2++;
-                    if (weightedValue2 == 10)
-                        weightedValue2 = 1;
+                    ksum += (short)(dataIndex * kWeight);
+                    kWeight++;
+                    if (kWeight == 10)
+                        kWeight = 1;
                 }
 
                 cdigit = (short)(csum % 11);
@@ -113,14 +113,14 @@ namespace BarCodes
             #endregion
 
             StringBuilder tempString = new StringBuilder();
-            short index2;
+            short value;
 
             tempString.Append(code11Table[11]); //start/stop
 
             for (int index = 0; index < barcodeData.Length; index++)
             {
-                index2 = (short)characterSet.IndexOf(barcodeData[index]);
-                tempString.Append(code11Table[index2]);
+                value = (short)characterSet.IndexOf(barcodeData[index]);
+                tempString.Append(code11Table[value]);
             }
 
             tempString.Append(code11Table[11]); //start/stop

@@ -60,8 +60,8 @@ namespace BarCodes
                     // written as 'X'. Example 030640615: 0+6+0+24+20+0+42+8+45 = 145, 145 % 11 =
                     // 2.
                     short tempValue;
-                    short tempValue2 = 0;
-                    short weightedValue = 1;
+                    short weightedSum = 0;
+                    short weight = 1;
                     char checkDigit;
                     char isbn_checkdigit = barcodeData[messageLength - 1];
 
@@ -74,11 +74,11 @@ namespace BarCodes
                     for (int index = 0; index < messageLength; index++)
                     {
                         tempValue = Convert.ToInt16(barcodeData[index] - '0');
-                        tempValue2 = (short)(tempValue2 + (tempValue * weightedValue));
-                        weightedValue++;
+                        weightedSum = (short)(weightedSum + (tempValue * weight));
+                        weight++;
                     }
 
-                    tempValue = (short)(tempValue2 % 11);
+                    tempValue = (short)(weightedSum % 11);
 
                     if (tempValue == 10)
                         checkDigit = 'X';
