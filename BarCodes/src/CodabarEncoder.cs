@@ -56,22 +56,22 @@ namespace BarCodes
             char start = startStop == CodabarStartStop.CD ? 'C' : 'A';
             char stop = startStop == CodabarStartStop.CD ? 'D' : 'B';
 
-            StringBuilder tempString = new StringBuilder();
-            tempString.Append(codabarTable[characterSet.IndexOf(start)]);
+            StringBuilder pattern = new StringBuilder();
+            pattern.Append(codabarTable[characterSet.IndexOf(start)]);
 
             // A narrow space separates the characters.
             foreach (char chr in barcodeData)
             {
-                tempString.Append('1');
-                tempString.Append(codabarTable[characterSet.IndexOf(chr)]);
+                pattern.Append('1');
+                pattern.Append(codabarTable[characterSet.IndexOf(chr)]);
             }
 
-            tempString.Append('1');
-            tempString.Append(codabarTable[characterSet.IndexOf(stop)]);
+            pattern.Append('1');
+            pattern.Append(codabarTable[characterSet.IndexOf(stop)]);
 
             barcodeText = new string(barcodeData);
 
-            appendRowData(tempString.ToString());
+            appendRowData(pattern.ToString());
 
             return encodedData;
         }

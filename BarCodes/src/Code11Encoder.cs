@@ -112,20 +112,20 @@ namespace BarCodes
             }
             #endregion
 
-            StringBuilder tempString = new StringBuilder();
+            StringBuilder pattern = new StringBuilder();
             short value;
 
-            tempString.Append(code11Table[11]); //start/stop
+            pattern.Append(code11Table[11]); //start/stop
 
             for (int index = 0; index < barcodeData.Length; index++)
             {
                 value = (short)characterSet.IndexOf(barcodeData[index]);
-                tempString.Append(code11Table[value]);
+                pattern.Append(code11Table[value]);
             }
 
-            tempString.Append(code11Table[11]); //start/stop
+            pattern.Append(code11Table[11]); //start/stop
 
-            appendRowData(tempString.ToString());
+            appendRowData(pattern.ToString());
 
             return encodedData;
         }

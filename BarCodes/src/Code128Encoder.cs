@@ -141,11 +141,11 @@ namespace BarCodes
             symbols.Add(sum % 103);
             symbols.Add(stop);
 
-            StringBuilder tempString = new StringBuilder();
+            StringBuilder pattern = new StringBuilder();
             foreach (int symbol in symbols)
-                tempString.Append(code128Table[symbol]);
+                pattern.Append(code128Table[symbol]);
 
-            appendRowData(tempString.ToString());
+            appendRowData(pattern.ToString());
 
             return encodedData;
         }

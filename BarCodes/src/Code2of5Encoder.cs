@@ -98,40 +98,40 @@ namespace BarCodes
             barcodeText = new string(barcodeData);
             barcodeData = ArrayEx.Insert(barcodeData, messageLength, checkDigitText);
 
-            StringBuilder tempString = new StringBuilder();
+            StringBuilder pattern = new StringBuilder();
 
             if (symbology == Symbology.Code2of5)
             {
                 // The bars carry the digits, every space is narrow.
-                tempString.Append("212111"); //start
+                pattern.Append("212111"); //start
                 for (int index = 0; index < barcodeData.Length; index++)
                 {
                     foreach (char bar in code2of5Table[barcodeData[index] - '0'])
                     {
-                        tempString.Append(bar);
-                        tempString.Append('1');
+                        pattern.Append(bar);
+                        pattern.Append('1');
                     }
                 }
-                tempString.Append("21112"); //stop
+                pattern.Append("21112"); //stop
             }
             else
             {
                 // Each pair: the first digit in the bars, the second in the spaces between them.
-                tempString.Append("1111"); //start
+                pattern.Append("1111"); //start
                 for (int index = 0; index < barcodeData.Length; index += 2)
                 {
                     string bars = code2of5Table[barcodeData[index] - '0'];
                     string spaces = code2of5Table[barcodeData[index + 1] - '0'];
                     for (int element = 0; element < 5; element++)
                     {
-                        tempString.Append(bars[element]);
-                        tempString.Append(spaces[element]);
+                        pattern.Append(bars[element]);
+                        pattern.Append(spaces[element]);
                     }
                 }
-                tempString.Append("211"); //stop
+                pattern.Append("211"); //stop
             }
 
-            appendRowData(tempString.ToString());
+            appendRowData(pattern.ToString());
 
             return encodedData;
         }

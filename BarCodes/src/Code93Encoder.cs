@@ -81,18 +81,18 @@ namespace BarCodes
             values.Add(checkValue(20));
             values.Add(checkValue(15));
 
-            StringBuilder tempString = new StringBuilder();
-            tempString.Append(code93Table[47]); //start
+            StringBuilder pattern = new StringBuilder();
+            pattern.Append(code93Table[47]); //start
 
             foreach (int value in values)
-                tempString.Append(code93Table[value]);
+                pattern.Append(code93Table[value]);
 
-            tempString.Append(code93Table[47]); //stop
-            tempString.Append("1"); //termination bar
+            pattern.Append(code93Table[47]); //stop
+            pattern.Append("1"); //termination bar
 
             barcodeText = filterMessage();
 
-            appendRowData(tempString.ToString());
+            appendRowData(pattern.ToString());
 
             return encodedData;
         }

@@ -121,9 +121,9 @@ namespace BarCodes
                 throw new InvalidDataLengthException("Invalid number of characters in the barcode message.");
             }
 
-            StringBuilder tempString = new StringBuilder();
+            StringBuilder pattern = new StringBuilder();
             short encodeValue;
-            tempString.Append("t111s"); //add the start
+            pattern.Append("t111s"); //add the start
 
             string parity = default(string);
 
@@ -142,28 +142,28 @@ namespace BarCodes
                 {
                     if (parity[index - 1] == '0')
                     {
-                        tempString.Append(eanLHETable[encodeValue]);
+                        pattern.Append(eanLHETable[encodeValue]);
                     }
                     else
                     {
-                        tempString.Append(eanRHLHOTable[encodeValue]);
+                        pattern.Append(eanRHLHOTable[encodeValue]);
                     }
                 }
 
                 // The middle pattern goes in after the six left-hand digits, before the eighth
                 // digit.
                 if (index == 7)
-                    tempString.Append("t11111s"); //add the middle
+                    pattern.Append("t11111s"); //add the middle
 
                 //append right-hand parity encodings
                 if (index > 6)
                 {
                     // Right-hand digits always use eanRHLHOTable, whatever the parity.
-                    tempString.Append(eanRHLHOTable[encodeValue]);
+                    pattern.Append(eanRHLHOTable[encodeValue]);
                 }
             }
 
-            tempString.Append("t111"); //add the end
+            pattern.Append("t111"); //add the end
 
             barcodeText = new string(barcodeData);
             // The first digit is printed on its own, digits 2-7 as the left half and digits 8-13,
@@ -172,7 +172,7 @@ namespace BarCodes
             leftHandText = barcodeText.Substring(1, 6);
             rightHandText = barcodeText.Substring(7, 6);
 
-            appendRowData(tempString.ToString());
+            appendRowData(pattern.ToString());
 
             return encodedData;
         }

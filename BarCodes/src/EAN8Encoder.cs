@@ -66,27 +66,27 @@ namespace BarCodes
                 throw new InvalidDataLengthException("Invalid number of characters in the barcode message.");
             }
 
-            StringBuilder tempString = new StringBuilder();
+            StringBuilder pattern = new StringBuilder();
             short encodeValue;
-            tempString.Append("t111s"); //add the start
+            pattern.Append("t111s"); //add the start
 
             for (int index = 0; index < messageLength; index++)
             {
                 encodeValue = (short)(barcodeData[index] - '0');
-                tempString.Append(eanRHLHOTable[encodeValue]);
+                pattern.Append(eanRHLHOTable[encodeValue]);
                 // The middle pattern follows the fourth digit, splitting the symbol 4+4.
                 if (index == 3)
-                    tempString.Append("t11111s"); //add the middle
+                    pattern.Append("t11111s"); //add the middle
             }
 
-            tempString.Append("t111"); //add the end
+            pattern.Append("t111"); //add the end
 
             barcodeText = new string(barcodeData);
             // Left text holds digits 1-4, right text digits 5-8 including the check digit.
             leftHandText = barcodeText.Substring(0, 4);
             rightHandText = barcodeText.Substring(4, 4);
 
-            appendRowData(tempString.ToString());
+            appendRowData(pattern.ToString());
 
             return encodedData;
         }

@@ -87,15 +87,15 @@ namespace BarCodes
             }
             #endregion
 
-            StringBuilder tempString = new StringBuilder();
-            tempString.Append("21"); //start
+            StringBuilder pattern = new StringBuilder();
+            pattern.Append("21"); //start
 
             for (int index = 0; index < barcodeData.Length; index++)
-                tempString.Append(msiTable[barcodeData[index] - '0']);
+                pattern.Append(msiTable[barcodeData[index] - '0']);
 
-            tempString.Append("121"); //stop
+            pattern.Append("121"); //stop
 
-            appendRowData(tempString.ToString());
+            appendRowData(pattern.ToString());
 
             return encodedData;
         }

@@ -65,31 +65,31 @@ namespace BarCodes
                 throw new InvalidDataLengthException("Invalid number of characters in the barcode message.");
             }
 
-            StringBuilder tempString = new StringBuilder();
+            StringBuilder pattern = new StringBuilder();
             short encodeValue;
-            tempString.Append("t111"); //add the start
+            pattern.Append("t111"); //add the start
 
             for (int index = 0; index < messageLength; index++)
             {
                 encodeValue = (short)(barcodeData[index] - '0');
 
                 //append right-hand parity encodings
-                tempString.Append(upcRHLHOTable[encodeValue]);
+                pattern.Append(upcRHLHOTable[encodeValue]);
 
                 // The first digit sits between the start pattern and an 's' marker, and the last
                 // between a 't' marker and the end, unlike the inner ten digits.
                 if (index == 0) //add the start
-                    tempString.Append("s");
+                    pattern.Append("s");
 
                 // The middle pattern follows the sixth digit, splitting the symbol 6+6.
                 if (index == 5) //add the middle
-                    tempString.Append("t11111s");
+                    pattern.Append("t11111s");
 
                 if (index == 10) //add the start
-                    tempString.Append("t");
+                    pattern.Append("t");
             }
 
-            tempString.Append("111"); //add the end
+            pattern.Append("111"); //add the end
 
             barcodeText = new string(barcodeData);
 
@@ -100,7 +100,7 @@ namespace BarCodes
             rightHandText = barcodeText.Substring(6, 5);
             rightHandChar = barcodeText.Substring(11, 1);
 
-            appendRowData(tempString.ToString());
+            appendRowData(pattern.ToString());
 
             return encodedData;
         }

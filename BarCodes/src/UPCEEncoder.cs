@@ -78,9 +78,9 @@ namespace BarCodes
                 throw new InvalidDataLengthException("Invalid number of characters in the barcode message.");
             }
 
-            StringBuilder tempString = new StringBuilder();
+            StringBuilder pattern = new StringBuilder();
             short encodeValue;
-            tempString.Append("t111s"); //add the start
+            pattern.Append("t111s"); //add the start
 
             // upc_checkdigit is a digit character, so subtracting '0' gives a row 0-9.
             string parityTable = upcParityTable[upc_checkdigit - '0'];
@@ -94,16 +94,16 @@ namespace BarCodes
                 //append left-hand parity encodings
                 if (parity == '0')
                 {
-                    tempString.Append(upcLHETable[encodeValue]);
+                    pattern.Append(upcLHETable[encodeValue]);
                 }
                 else
                 {
-                    tempString.Append(upcRHLHOTable[encodeValue]);
+                    pattern.Append(upcRHLHOTable[encodeValue]);
                 }
             }
 
             // No middle pattern is appended anywhere in UPC-E, only this end pattern.
-            tempString.Append("t111111"); //add the end
+            pattern.Append("t111111"); //add the end
 
             barcodeText = new string(barcodeData);
 
@@ -114,7 +114,7 @@ namespace BarCodes
             rightHandText = string.Empty;
             rightHandChar = upc_checkdigit.ToString();
 
-            appendRowData(tempString.ToString());
+            appendRowData(pattern.ToString());
 
             return encodedData;
         }
@@ -126,49 +126,49 @@ namespace BarCodes
          */
         private char expandToUPCA(int len)
         {
-            StringBuilder tempString = new StringBuilder();
+            StringBuilder upcA = new StringBuilder();
             char tempUPC_value;
-            char[] tempchar = new char[len];
+            char[] upcE = new char[len];
 
-            Array.Copy(barcodeData, tempchar, len);
+            Array.Copy(barcodeData, upcE, len);
             // Inserting '0' first gives seven characters with the number system in front, so
-            // tempchar[6] is the last UPC-E digit.
-            tempchar = ArrayEx.Insert(tempchar, 0, '0');
+            // upcE[6] is the last UPC-E digit.
+            upcE = ArrayEx.Insert(upcE, 0, '0');
 
-            int lastValue = tempchar[6]; lastValue -= '0';
+            int lastValue = upcE[6]; lastValue -= '0';
             // Every case yields 11 digits, a UPC-A number without its check digit. Example 123451
             // ends in 1: "012" + "1" + "0000" + "345" = 01210000345.
             switch (lastValue)
             {
                 case 0:
                     {
-                        tempString.Append(tempchar, 0, 3);
-                        tempString.Append("00000");
-                        tempString.Append(tempchar, 3, 3);
+                        upcA.Append(upcE, 0, 3);
+                        upcA.Append("00000");
+                        upcA.Append(upcE, 3, 3);
                         break;
                     }
                 // A last digit of 1 or 2 is kept itself, as the fourth digit.
                 case 1:
                 case 2:
                     {
-                        tempString.Append(tempchar, 0, 3);
-                        tempString.Append(tempchar, 6, 1);
-                        tempString.Append("0000");
-                        tempString.Append(tempchar, 3, 3);
+                        upcA.Append(upcE, 0, 3);
+                        upcA.Append(upcE, 6, 1);
+                        upcA.Append("0000");
+                        upcA.Append(upcE, 3, 3);
                         break;
                     }
                 case 3:
                     {
-                        tempString.Append(tempchar, 0, 4);
-                        tempString.Append("00000");
-                        tempString.Append(tempchar, 4, 2);
+                        upcA.Append(upcE, 0, 4);
+                        upcA.Append("00000");
+                        upcA.Append(upcE, 4, 2);
                         break;
                     }
                 case 4:
                     {
-                        tempString.Append(tempchar, 0, 5);
-                        tempString.Append("00000");
-                        tempString.Append(tempchar, 5, 1);
+                        upcA.Append(upcE, 0, 5);
+                        upcA.Append("00000");
+                        upcA.Append(upcE, 5, 1);
                         break;
                     }
                 case 5:
@@ -178,15 +178,15 @@ namespace BarCodes
                 case 8:
                 case 9:
                     {
-                        tempString.Append(tempchar, 0, 6);
-                        tempString.Append("0000");
-                        tempString.Append(tempchar, 6, 1);
+                        upcA.Append(upcE, 0, 6);
+                        upcA.Append("0000");
+                        upcA.Append(upcE, 6, 1);
                         break;
                     }
             }
 
             // The check digit is computed over all 11 expanded digits.
-            tempUPC_value = mod10CheckDigit(tempString.ToString().ToCharArray(), tempString.Length);
+            tempUPC_value = mod10CheckDigit(upcA.ToString().ToCharArray(), upcA.Length);
             return tempUPC_value;
         }
 
