@@ -127,7 +127,6 @@ namespace BarCodes
         private char expandToUPCA(int len)
         {
             StringBuilder upcA = new StringBuilder();
-            char tempUPC_value;
             char[] upcE = new char[len];
 
             Array.Copy(barcodeData, upcE, len);
@@ -135,7 +134,7 @@ namespace BarCodes
             // upcE[6] is the last UPC-E digit.
             upcE = ArrayEx.Insert(upcE, 0, '0');
 
-            int lastValue = upcE[6]; lastValue -= '0';
+            int lastValue = upcE[6] - '0';
             // Every case yields 11 digits, a UPC-A number without its check digit. Example 123451
             // ends in 1: "012" + "1" + "0000" + "345" = 01210000345.
             switch (lastValue)
@@ -186,8 +185,7 @@ namespace BarCodes
             }
 
             // The check digit is computed over all 11 expanded digits.
-            tempUPC_value = mod10CheckDigit(upcA.ToString().ToCharArray(), upcA.Length);
-            return tempUPC_value;
+            return mod10CheckDigit(upcA.ToString().ToCharArray(), upcA.Length);
         }
 
         protected virtual void Dispose(bool dispose)
