@@ -197,7 +197,7 @@ namespace BarCodes
 			short sum;
 			int n, length;
 			short i;
-			string IdAndData;
+			string identifier;
 
 			length = barcodeData.Length;
 
@@ -205,8 +205,8 @@ namespace BarCodes
 			if (symbology == Symbology.HIBC39)
 			{
 				// A message shorter than two characters compares as empty and is rejected.
-				IdAndData = length >= 2 ? new String(barcodeData, 0, 2) : String.Empty;
-				if (IdAndData != "+/")
+				identifier = length >= 2 ? new String(barcodeData, 0, 2) : String.Empty;
+				if (identifier != "+/")
 					throw new InvalidDataException("HIBC-39 code must start with '+/' identifier.");
 			}
 
@@ -247,7 +247,7 @@ namespace BarCodes
 
 		private void code39Extd()
 		{
-			char src = (char)0,
+			char shift = (char)0,
 				chr;
 
 			short sum, i;
@@ -272,19 +272,19 @@ namespace BarCodes
 				// 0-9, A-Z, -, spaces and .
 				if ((chr >= '0' && chr <= '9') || (chr >= 'A' && chr <= 'Z') || chr == '-' || chr == '.' || chr == ' ')
 				{
-					src = (char)0; // no shift code
+					shift = (char)0; // no shift code
 				}
 				// 0x01 to 0x1A => $A to $Z (shift $)
 				else if (chr >= (char)0x01 && chr <= (char)0x1A)
 				{
-					src = '$';
+					shift = '$';
 					// Control codes 0x01 to 0x1A become $A to $Z. For example, 0x01 + 64 = 'A'.
 					chr = (char)(chr + 64);
 				}
 				// symbols (shift /)
 				else if ((chr >= '!' && chr <= ',') || chr == '/' || chr == ':')
 				{
-					src = '/';
+					shift = '/';
 					// '!' to ',' become /A to /L, '/' becomes /O and ':' becomes /Z. For example,
 					// '!' (0x21) + 32 = 'A'.
 					chr = (char)(chr + 32);
@@ -292,53 +292,53 @@ namespace BarCodes
 				// lower case letters (shift +)
 				else if (chr >= 'a' && chr <= 'z')
 				{
-					src = '+';
+					shift = '+';
 					chr = (char)(chr - 32);
 				}
 				// symbols (shift %)
 				else if (chr == (char)0x00)
 				{
-					src = '%';
+					shift = '%';
 					// NUL becomes %U, because 0 + 85 = 'U'.
 					chr = (char)(chr + 85);
 				}
 				else if (chr >= (char)0x1B && chr <= (char)0x1F)
 				{
-					src = '%';
+					shift = '%';
 					chr = (char)(chr + 38);
 				}
 				else if (chr >= ';' && chr <= '?')
 				{
-					src = '%';
+					shift = '%';
 					chr = (char)(chr + 11);
 				}
 				else if (chr == '@')
 				{
-					src = '%';
+					shift = '%';
 					chr = (char)(chr + 22);
 				}
 				else if (chr >= '[' && chr <= '_')
 				{
-					src = '%';
+					shift = '%';
 					// '[' (0x5B) - 16 = 'K', so '[' to '_' become %K to %O.
 					chr = (char)(chr - 16);
 				}
 				else if (chr == '`')
 				{
-					src = '%';
+					shift = '%';
 					chr = (char)(chr - 9);
 				}
 				else if (chr >= '{' && chr <= (char)0x7F)
 				{
-					src = '%';
+					shift = '%';
 					// '{' (0x7B) - 43 = 'P', so '{' to 0x7F become %P to %T.
 					chr = (char)(chr - 43);
 				}
 
 				// encoding the shift code
-				if (src != (char)0)
+				if (shift != (char)0)
 				{
-					i = (short)characterSet.IndexOf(src); // get index values from the character set
+					i = (short)characterSet.IndexOf(shift); // get index values from the character set
 					// The shift character counts toward the check sum just like a data character.
 					sum += i;
 					sb.Append(code39Table[i]);
