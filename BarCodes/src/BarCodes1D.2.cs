@@ -1041,7 +1041,7 @@ namespace BarCodes
 
 		protected override void OnMouseDown(MouseEventArgs e)
 		{
-			int mRotateDegrees;
+			int degrees;
 
 			if (e.Button == MouseButtons.Left)
 			{
@@ -1054,12 +1054,12 @@ namespace BarCodes
 			{
 				// A right click steps the rotation through 0, 90, 180 and 270 and then wraps back
 				// to 0.
-				mRotateDegrees = mRotation;
-				mRotateDegrees = mRotateDegrees + 90;
-				if (mRotateDegrees > 270)
-					mRotateDegrees = 0;
+				degrees = mRotation;
+				degrees = degrees + 90;
+				if (degrees > 270)
+					degrees = 0;
 
-				Rotation = mRotateDegrees;
+				Rotation = degrees;
 			}
 			base.OnMouseDown(e);
 		}
@@ -1274,43 +1274,43 @@ namespace BarCodes
 			// the index.
 			if (!hasFixedRatio() && barRatio != 1.0f)
 			{
-				float mWidth = 0;
-				byte[] mData = encodedData[0].GetRowData();
-				int dataLen = mData.Length;
+				float modules = 0;
+				byte[] row = encodedData[0].GetRowData();
+				int dataLen = row.Length;
 				int i;
 
 				for (i = 0; i < dataLen; i++)
 				{
-					int bar = mData[i];
-					if ((i < (dataLen - 1)) && (bar == mData[i + 1]))
+					int bar = row[i];
+					if ((i < (dataLen - 1)) && (bar == row[i + 1]))
 					{
-						int mIncrement = 1;
-						while ((i < (dataLen - 1)) && (bar == mData[i + 1]))
+						int run = 1;
+						while ((i < (dataLen - 1)) && (bar == row[i + 1]))
 						{
-							mIncrement++;
+							run++;
 							i++;
 						}
-						mWidth += mIncrement * barRatio;
+						modules += run * barRatio;
 					}
 					else
-						mWidth += 1;
+						modules += 1;
 				}
 				// Width in millimetres: modules * dimensionX * multiplier. For example, 100 units
 				// * 0.1905 * 1.0 gives 19.05 mm.
-				symbolWidth = mWidth * dimensionX * mMultiplier;
+				symbolWidth = modules * dimensionX * mMultiplier;
 			}
 			else
 			{
 				// Fixed-ratio path: the widest row in modules decides the symbol width, so
 				// multi-row data is measured by its longest row.
-				int mWidth = 0;
-				int mLen;
+				int modules = 0;
+				int length;
 				foreach (SymbolData data in encodedData)
 				{
-					mLen = data.GetRowData().Length;
-					mWidth = Math.Max(mWidth, mLen);
+					length = data.GetRowData().Length;
+					modules = Math.Max(modules, length);
 				}
-				symbolWidth = mWidth * dimensionX * mMultiplier;
+				symbolWidth = modules * dimensionX * mMultiplier;
 
 				if (IsEanUpc() && mUPCAddOn != UPCAddOn.None && !string.IsNullOrEmpty(mAddOnData))
 				{
@@ -1341,15 +1341,15 @@ namespace BarCodes
 			// Height is forced up to at least 15% of the symbol width and never below 6.35 mm. A
 			// 60 mm wide symbol therefore gets at least 9 mm. When the height is raised this way,
 			// the change event fires even though the property setter was not called.
-			float what_is_minimum_height_in_mms_supposed_to_be = Math.Max(mBarcodeHeight, Math.Max(symbolWidth * 0.15f, 6.35f));
-			if (what_is_minimum_height_in_mms_supposed_to_be != mBarcodeHeight)
+			float minimumHeight = Math.Max(mBarcodeHeight, Math.Max(symbolWidth * 0.15f, 6.35f));
+			if (minimumHeight != mBarcodeHeight)
 			{
-				mBarcodeHeight = what_is_minimum_height_in_mms_supposed_to_be;
+				mBarcodeHeight = minimumHeight;
 				this.OnBarcodeHeightChanged(EventArgs.Empty);
 			}
 
-			float mSymbolHeight = mBarcodeHeight;
-			float mSymbolWidth = symbolWidth;
+			float boundsHeight = mBarcodeHeight;
+			float boundsWidth = symbolWidth;
 			barcodeOffset.X = quietZone;
 			barcodeOffset.Y = mTopBottomMargin;
 			SizeF textSize = getTextSize(graphics);
@@ -1358,17 +1358,17 @@ namespace BarCodes
 			// symbologies add the full text height plus the margin, and only when the text is
 			// visible.
 			if (IsEanUpc())
-				mSymbolHeight += (textSize.Height / 2);
+				boundsHeight += (textSize.Height / 2);
 			else if (mTextVisible)
-				mSymbolHeight += mTextMargin + textSize.Height;
+				boundsHeight += mTextMargin + textSize.Height;
 
 			// symbolHeight and symbolWidth store the symbol without margins or quiet zones, which
 			// is the value ScaleSize reports.
-			symbolHeight = mSymbolHeight;
-			symbolWidth = mSymbolWidth;
+			symbolHeight = boundsHeight;
+			symbolWidth = boundsWidth;
 
-			mSymbolHeight += (mTopBottomMargin * 2);
-			mSymbolWidth += (quietZone * 2);
+			boundsHeight += (mTopBottomMargin * 2);
+			boundsWidth += (quietZone * 2);
 
 			bearerWidth = 0;
 			// Bearer bars are 4.7 modules thick. They widen the control on both sides by the bar
@@ -1378,23 +1378,23 @@ namespace BarCodes
 			{
 				bearerWidth = dimensionX * mMultiplier * 4.7f;
 				barcodeOffset.X += mTopBottomMargin + bearerWidth;
-				mSymbolWidth += (mTopBottomMargin * 2) + (bearerWidth * 2);
+				boundsWidth += (mTopBottomMargin * 2) + (bearerWidth * 2);
 			}
 
-			Size mSize = new Size();
+			Size size = new Size();
 			// At 90 and 270 degrees the millimetre height and width swap axes. Each one is
 			// converted with the DPI of the axis it ends up on.
 			if (mRotation == 0 || mRotation == 180)
 			{
 				// Return to Pixels
-				mSize.Height = (int)ConvertMetrics.Pixels.MillimeterToPixels(mSymbolHeight, graphics.DpiY);
-				mSize.Width = (int)ConvertMetrics.Pixels.MillimeterToPixels(mSymbolWidth, graphics.DpiX);
+				size.Height = (int)ConvertMetrics.Pixels.MillimeterToPixels(boundsHeight, graphics.DpiY);
+				size.Width = (int)ConvertMetrics.Pixels.MillimeterToPixels(boundsWidth, graphics.DpiX);
 			}
 			else
 			{
 				// Return to Pixels
-				mSize.Width = (int)ConvertMetrics.Pixels.MillimeterToPixels(mSymbolHeight, graphics.DpiX);
-				mSize.Height = (int)ConvertMetrics.Pixels.MillimeterToPixels(mSymbolWidth, graphics.DpiY);
+				size.Width = (int)ConvertMetrics.Pixels.MillimeterToPixels(boundsHeight, graphics.DpiX);
+				size.Height = (int)ConvertMetrics.Pixels.MillimeterToPixels(boundsWidth, graphics.DpiY);
 			}
 			graphics.Restore(gState);
 			graphics.Dispose();
@@ -1402,9 +1402,9 @@ namespace BarCodes
 			// Pinning both MinimumSize and MaximumSize to the computed size stops layout or the
 			// user from resizing the control away from the symbol size. The invalid-data painting
 			// path clears both limits again.
-			this.MaximumSize = mSize;
-			this.MinimumSize = mSize;
-			return mSize;
+			this.MaximumSize = size;
+			this.MinimumSize = size;
+			return size;
 		}
 
 		/// <summary>
@@ -1433,7 +1433,7 @@ namespace BarCodes
 			// We need to determine what size of font 
 			// that we can use to draw the text 
 			// which determines the symbol width
-			SizeF airSize = new SizeF();
+			SizeF textSize = new SizeF();
 			float bcFontSize = this.Font.Size; ;
 			float symbolFitWidth;
 			startCharWidth = 0;
@@ -1464,16 +1464,16 @@ namespace BarCodes
 					checkWidth = checkDigitSize.Width;
 				}
 
-				airSize = measureString(graphics, barcodeText, bcFont, 1000, stringFormat);
+				textSize = measureString(graphics, barcodeText, bcFont, 1000, stringFormat);
 
-				dataWidth = airSize.Width;
+				dataWidth = textSize.Width;
 
 				symbolFitWidth = startCharWidth + dataWidth + checkWidth + stopCharWidth;
 				bcFontSize -= 0.1f;
 			} while ((bcFontSize > 2.9f) && (symbolFitWidth >= symbolWidth));
 
-			airSize.Width = symbolFitWidth;
-			return airSize;
+			textSize.Width = symbolFitWidth;
+			return textSize;
 		}
 
 		/// <summary>
@@ -1575,16 +1575,16 @@ namespace BarCodes
 		{
 			// Exports use an integer multiplier and dimensionX 0.2646, so that bars fall on whole
 			// pixels. Both values are restored afterwards and the control is resized back.
-			float xCopy = mMultiplier;
+			float copyMultiplier = mMultiplier;
 			float copyDimensionX = dimensionX;
 			// Math.Round uses banker's rounding, so 2.5 becomes 2.
 			mMultiplier = Convert.ToSingle(Math.Round(mMultiplier));
 			dimensionX = 0.2646f;
 
 			getBarCodeWidth();
-			Size mSize = getBarcodeBounds();
+			Size size = getBarcodeBounds();
 
-			Bitmap bitmap = new Bitmap(mSize.Width, mSize.Height);
+			Bitmap bitmap = new Bitmap(size.Width, size.Height);
 			Graphics graphics = Graphics.FromImage(bitmap);
 			Color clrBackCol = System.Drawing.Color.White;
 			graphics.Clear(clrBackCol);
@@ -1597,11 +1597,11 @@ namespace BarCodes
 			finally
 			{
 				// We need to do this in case the multiplier isn't an integer and they copy to clipboard
-				mMultiplier = xCopy;
+				mMultiplier = copyMultiplier;
 				dimensionX = copyDimensionX;
 				getBarCodeWidth();
-				mSize = getBarcodeBounds();
-				this.Size = mSize;
+				size = getBarcodeBounds();
+				this.Size = size;
 				graphics.Dispose();
 				graphics = null;
 				bitmap.Dispose();
@@ -1613,7 +1613,7 @@ namespace BarCodes
 		/// </summary>
 		public void CopyToClipboard()
 		{
-			float xCopy = mMultiplier;
+			float copyMultiplier = mMultiplier;
 			float copyDimensionX = dimensionX;
 			// Same temporary integer-multiplier sizing as SaveToImage. It must be undone after the
 			// bitmap is rendered.
@@ -1621,9 +1621,9 @@ namespace BarCodes
 			dimensionX = 0.2646f;
 
 			getBarCodeWidth();
-			Size mSize = getBarcodeBounds();
+			Size size = getBarcodeBounds();
 
-			Bitmap bitmap = new Bitmap(mSize.Width, mSize.Height);
+			Bitmap bitmap = new Bitmap(size.Width, size.Height);
 			Graphics graphics = Graphics.FromImage(bitmap);
 			Color clrBackCol = System.Drawing.Color.White;
 			graphics.Clear(clrBackCol);
@@ -1637,11 +1637,11 @@ namespace BarCodes
 			Clipboard.SetImage(bitmap);
 
 			// We need to do this in case the multiplier isn't an integer and they copy to clip board
-			mMultiplier = xCopy;
+			mMultiplier = copyMultiplier;
 			dimensionX = copyDimensionX;
 			getBarCodeWidth();
-			mSize = getBarcodeBounds();
-			this.Size = mSize;
+			size = getBarcodeBounds();
+			this.Size = size;
 			graphics.Dispose();
 			graphics = null;
 		}
