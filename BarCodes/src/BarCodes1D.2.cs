@@ -826,8 +826,7 @@ namespace BarCodes
 		{
 			get
 			{
-				SizeF size = new SizeF(symbolWidth, symbolHeight);
-				return size;
+				return new SizeF(symbolWidth, symbolHeight);
 			}
 		}
 
@@ -988,10 +987,8 @@ namespace BarCodes
 				this.Size = size;
 				float x = (size.Width - msgSize.Width) / 2;
 				float y = (size.Height - msgSize.Height) / 2;
-				Color clrBackCol = this.BackColor;
-				graphics.Clear(clrBackCol);
-				Color clrText = SystemColors.GrayText;
-				graphics.DrawString(msg, font, SystemBrushes.FromSystemColor(clrText), x, y);
+				graphics.Clear(this.BackColor);
+				graphics.DrawString(msg, font, SystemBrushes.FromSystemColor(SystemColors.GrayText), x, y);
 				graphics.ResetTransform();
 				font.Dispose();
 			}
@@ -1008,8 +1005,7 @@ namespace BarCodes
 
 			// Text size changes the symbol height, so the bounds are recomputed. This runs even
 			// when hasValidData is false.
-			Size size = getBarcodeBounds();
-			this.Size = size;
+			this.Size = getBarcodeBounds();
 			this.Invalidate();
 		}
 
@@ -1033,8 +1029,7 @@ namespace BarCodes
 			x = x + horizMove;
 			y = y + vertMove;
 
-			Point mNewPos = new Point(x, y);
-			this.Location = mNewPos;
+			this.Location = new Point(x, y);
 
 			base.OnMouseMove(e);
 		}
@@ -1046,8 +1041,7 @@ namespace BarCodes
 			if (e.Button == MouseButtons.Left)
 			{
 				this.Cursor = System.Windows.Forms.Cursors.SizeAll;
-				Point mPoint = new Point(e.X, e.Y);
-				lastMousePosition = mPoint;
+				lastMousePosition = new Point(e.X, e.Y);
 				canMove = true;
 			}
 			else if (e.Button == MouseButtons.Right)
@@ -1241,8 +1235,7 @@ namespace BarCodes
 				if (IsEanUpc() && mUPCAddOn != UPCAddOn.None && !string.IsNullOrEmpty(mAddOnData))
 				{
 					hasValidData = false;
-					int addonType = (int)mUPCAddOn;
-					bcEncoder = new AddOnEncoder(encodedData, mAddOnData, addonType);
+					bcEncoder = new AddOnEncoder(encodedData, mAddOnData, (int)mUPCAddOn);
 					encodedData = bcEncoder.EncodeData();
 					addOnText = ((AddOnEncoder)bcEncoder).AddOnText;
 					addOnElements = ((AddOnEncoder)bcEncoder).AddOnElements;
@@ -1304,11 +1297,9 @@ namespace BarCodes
 				// Fixed-ratio path: the widest row in modules decides the symbol width, so
 				// multi-row data is measured by its longest row.
 				int modules = 0;
-				int length;
 				foreach (SymbolData data in encodedData)
 				{
-					length = data.GetRowData().Length;
-					modules = Math.Max(modules, length);
+					modules = Math.Max(modules, data.GetRowData().Length);
 				}
 				symbolWidth = modules * dimensionX * mMultiplier;
 
@@ -1452,16 +1443,13 @@ namespace BarCodes
 
 				if ((!string.IsNullOrEmpty(startCharacter) && mShowStartStop))
 				{
-					SizeF startCharSize = measureString(graphics, startCharacter, bcFont, 100, stringFormat);
-					startCharWidth = startCharSize.Width;
-					SizeF stopCharSize = measureString(graphics, stopCharacter, bcFont, 100, stringFormat);
-					stopCharWidth = stopCharSize.Width;
+					startCharWidth = measureString(graphics, startCharacter, bcFont, 100, stringFormat).Width;
+					stopCharWidth = measureString(graphics, stopCharacter, bcFont, 100, stringFormat).Width;
 				}
 
 				if (mShowCheckDigit)
 				{
-					SizeF checkDigitSize = measureString(graphics, checkDigitText, bcFont, 100, stringFormat);
-					checkWidth = checkDigitSize.Width;
+					checkWidth = measureString(graphics, checkDigitText, bcFont, 100, stringFormat).Width;
 				}
 
 				textSize = measureString(graphics, barcodeText, bcFont, 1000, stringFormat);
@@ -1586,8 +1574,7 @@ namespace BarCodes
 
 			Bitmap bitmap = new Bitmap(size.Width, size.Height);
 			Graphics graphics = Graphics.FromImage(bitmap);
-			Color clrBackCol = System.Drawing.Color.White;
-			graphics.Clear(clrBackCol);
+			graphics.Clear(System.Drawing.Color.White);
 
 			drawBarcode(graphics, barcodeOffset);
 			try
@@ -1625,8 +1612,7 @@ namespace BarCodes
 
 			Bitmap bitmap = new Bitmap(size.Width, size.Height);
 			Graphics graphics = Graphics.FromImage(bitmap);
-			Color clrBackCol = System.Drawing.Color.White;
-			graphics.Clear(clrBackCol);
+			graphics.Clear(System.Drawing.Color.White);
 
 			drawBarcode(graphics, barcodeOffset);
 
