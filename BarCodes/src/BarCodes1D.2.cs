@@ -1184,9 +1184,9 @@ namespace BarCodes
 							leftHandBarPos = 4;
 							bcEncoder = new EAN13Encoder(mSymbology, mBarcodeData);
 							encodedData = bcEncoder.EncodeData();
-							leftCharacter = ((EAN13Encoder)bcEncoder).LeftHandCharacter;
-							leftText = ((EAN13Encoder)bcEncoder).LeftHandText;
-							rightText = ((EAN13Encoder)bcEncoder).RightHandText;
+							leftCharacter = bcEncoder.LeftHandCharacter;
+							leftText = bcEncoder.LeftHandText;
+							rightText = bcEncoder.RightHandText;
 							rightCharacter = string.Empty;
 						}
 						break;
@@ -1197,8 +1197,8 @@ namespace BarCodes
 							bcEncoder = new EAN8Encoder(mBarcodeData);
 							encodedData = bcEncoder.EncodeData();
 							leftCharacter = string.Empty;
-							leftText = ((EAN8Encoder)bcEncoder).LeftHandText;
-							rightText = ((EAN8Encoder)bcEncoder).RightHandText;
+							leftText = bcEncoder.LeftHandText;
+							rightText = bcEncoder.RightHandText;
 							rightCharacter = string.Empty;
 						}
 						break;
@@ -1208,10 +1208,10 @@ namespace BarCodes
 							leftHandBarPos = 11;
 							bcEncoder = new UPCAEncoder(mBarcodeData);
 							encodedData = bcEncoder.EncodeData();
-							leftCharacter = ((UPCAEncoder)bcEncoder).LeftHandCharacter;
-							leftText = ((UPCAEncoder)bcEncoder).LeftHandText;
-							rightText = ((UPCAEncoder)bcEncoder).RightHandText;
-							rightCharacter = ((UPCAEncoder)bcEncoder).RightHandCharacter;
+							leftCharacter = bcEncoder.LeftHandCharacter;
+							leftText = bcEncoder.LeftHandText;
+							rightText = bcEncoder.RightHandText;
+							rightCharacter = bcEncoder.RightHandCharacter;
 						}
 						break;
 
@@ -1220,15 +1220,15 @@ namespace BarCodes
 							leftHandBarPos = 4;
 							bcEncoder = new UPCEEncoder(mBarcodeData);
 							encodedData = bcEncoder.EncodeData();
-							leftCharacter = ((UPCEEncoder)bcEncoder).LeftHandCharacter;
-							leftText = ((UPCEEncoder)bcEncoder).LeftHandText;
+							leftCharacter = bcEncoder.LeftHandCharacter;
+							leftText = bcEncoder.LeftHandText;
 							rightText = string.Empty;
-							rightCharacter = ((UPCEEncoder)bcEncoder).RightHandCharacter;
+							rightCharacter = bcEncoder.RightHandCharacter;
 						}
 						break;
 				}
 
-				hasValidData = encodedData != null ? true : false;
+				hasValidData = encodedData != null;
 
 				// The add-on encoder wraps the main encoded rows and replaces encodedData.
 				// Validity is cleared again until it succeeds.
@@ -1237,9 +1237,9 @@ namespace BarCodes
 					hasValidData = false;
 					bcEncoder = new AddOnEncoder(encodedData, mAddOnData, (int)mUPCAddOn);
 					encodedData = bcEncoder.EncodeData();
-					addOnText = ((AddOnEncoder)bcEncoder).AddOnText;
-					addOnElements = ((AddOnEncoder)bcEncoder).AddOnElements;
-					hasValidData = encodedData != null ? true : false;
+					addOnText = bcEncoder.AddOnText;
+					addOnElements = bcEncoder.AddOnElements;
+					hasValidData = encodedData != null;
 				}
 
 				bcEncoder = null;
@@ -1307,7 +1307,7 @@ namespace BarCodes
 				{
 					// Add-on spacing is ten modules wide. At dimensionX 0.33 and multiplier 1 that
 					// is 3.3 mm.
-					addOnMargin = (float)(10 * dimensionX * mMultiplier);
+					addOnMargin = 10 * dimensionX * mMultiplier;
 					addOnWidth = addOnElements * dimensionX * mMultiplier;
 				}
 			}
@@ -1425,7 +1425,7 @@ namespace BarCodes
 			// that we can use to draw the text 
 			// which determines the symbol width
 			SizeF textSize = new SizeF();
-			float bcFontSize = this.Font.Size; ;
+			float bcFontSize = this.Font.Size;
 			float symbolFitWidth;
 			startCharWidth = 0;
 			checkWidth = 0;
