@@ -49,8 +49,8 @@ namespace BarCodes
         {
             switch (addOnType)
             {
-                case 2: return "12";
-                case 5: return "52495";
+                case (int)UPCAddOn.PlusTwo: return "12";
+                case (int)UPCAddOn.PlusFive: return "52495";
                 default: return string.Empty;
             }
         }
