@@ -149,26 +149,26 @@ using EvneRia.Tools;
                     // Lock-free add: retries the CompareExchange until no other thread has changed
                     // the handler list between the read and the swap.
                     EventHandler handler = this.toolChangedHandler;
-                    EventHandler handler2;
+                    EventHandler previous;
                     do
                     {
-                        handler2 = handler;
-                        EventHandler handler3 = (EventHandler)Delegate.Combine(handler2, value);
-                        handler = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this.toolChangedHandler, handler3, handler2);
+                        previous = handler;
+                        EventHandler combined = (EventHandler)Delegate.Combine(previous, value);
+                        handler = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this.toolChangedHandler, combined, previous);
                     }
-                    while (handler != handler2);
+                    while (handler != previous);
                 }
                 remove
                 {
                     EventHandler handler = this.toolChangedHandler;
-                    EventHandler handler2;
+                    EventHandler previous;
                     do
                     {
-                        handler2 = handler;
-                        EventHandler handler3 = (EventHandler)Delegate.Remove(handler2, value);
-                        handler = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this.toolChangedHandler, handler3, handler2);
+                        previous = handler;
+                        EventHandler remaining = (EventHandler)Delegate.Remove(previous, value);
+                        handler = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this.toolChangedHandler, remaining, previous);
                     }
-                    while (handler != handler2);
+                    while (handler != previous);
                 }
             }
 
